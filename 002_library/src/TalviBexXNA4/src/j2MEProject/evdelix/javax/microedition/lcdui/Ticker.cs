@@ -1,0 +1,9 @@
+namespace evdelix.javax.microedition.lcdui
+{
+    public class Ticker
+    {
+        public Ticker()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace evdelix.java.util
+{
+    public interface Enumeration
+    {
+        bool hasMoreElements();
+        object nextElement();
+    }
+}

@@ -1,0 +1,7 @@
+namespace evdelix.javax.microedition.io
+{
+    public interface Connection
+    {
+        void close();
+    }
+}

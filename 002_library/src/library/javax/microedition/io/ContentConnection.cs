@@ -1,0 +1,9 @@
+namespace evdelix.javax.microedition.io
+{
+    internal interface ContentConnection
+    {
+        string getEncoding();
+        long getLength();
+        string getType();
+    }
+}

@@ -1,0 +1,7 @@
+namespace evdelix.javax.microedition.lcdui
+{
+    public interface CommandListener
+    {
+        void commandAction(Command c, Displayable d);
+    }
+}

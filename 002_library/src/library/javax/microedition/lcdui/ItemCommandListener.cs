@@ -1,0 +1,7 @@
+namespace evdelix.javax.microedition.lcdui
+{
+    public interface ItemCommandListener
+    {
+        void commandAction(Command c, Item item);
+    }
+}

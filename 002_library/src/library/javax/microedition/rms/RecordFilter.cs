@@ -1,0 +1,7 @@
+namespace evdelix.javax.microedition.rms
+{
+    public interface RecordFilter
+    {
+        bool matches(sbyte[] candidate);
+    }
+}
