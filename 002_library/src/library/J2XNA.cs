@@ -25,9 +25,9 @@ namespace evdelix
         public static int RealScreenWidth { get { return m_graphicsDeviceManager.PreferredBackBufferWidth; } }
 
         public static GraphicsDeviceManager m_graphicsDeviceManager = null;
-        public static Game m_game = null;
+        public static Microsoft.Xna.Framework.Game m_game = null;
 
-        public static void init(Game game, GraphicsDeviceManager graphics, GraphicsDevice graphicsDevice, RasterizerState rstate)
+        public static void init(Microsoft.Xna.Framework.Game game, GraphicsDeviceManager graphics, GraphicsDevice graphicsDevice, RasterizerState rstate)
         {
             m_game = game;
             m_graphicsDeviceManager = graphics;

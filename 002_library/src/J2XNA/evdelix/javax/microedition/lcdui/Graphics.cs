@@ -94,7 +94,7 @@ namespace evdelix.javax.microedition.lcdui {
 		// in screen coordinates
 		internal Rectangle getScreenClip() {
 			if (hackClip2) {
-				Rectangle clip = Microsoft.Xna.Framework.Rectangle.Intersect(m_clip.Translate(MatrixStack.get()),m_fullClip);
+				Rectangle clip = Microsoft.Xna.Framework.Rectangle.Intersect(translateRect(m_clip, MatrixStack.get()),m_fullClip);
 				return clip;
 			} else {
 				return m_clip;

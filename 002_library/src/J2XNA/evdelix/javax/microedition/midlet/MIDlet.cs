@@ -27,5 +27,13 @@ namespace evdelix.javax.microedition.midlet
 		{
 			return null;
 		}
+
+		/// <summary>
+		/// Asks the platform to open a URL; there is no platform to hand it to.
+		/// </summary>
+		public bool platformRequest(String url)
+		{
+			return false;
+		}
 	}
 }

@@ -1,0 +1,50 @@
+using System.IO;
+using evdelix.java.io;
+using evdelix.javax.microedition.rms;
+using Xunit;
+
+namespace pritaLix.Tests
+{
+    public class LibraryTests
+    {
+        [Fact]
+        public void DataInputStreamReadsWhatDataOutputStreamWrote()
+        {
+            ByteArrayOutputStream bos = new ByteArrayOutputStream();
+            DataOutputStream dos = new DataOutputStream(bos);
+            dos.writeByte(-5);
+            dos.writeShort(-2);
+            dos.writeInt(0x12345678);
+            dos.writeLong(-1234567890123L);
+            dos.writeUTF("Zé €");
+            dos.writeChar('Q');
+
+            DataInputStream dis = new DataInputStream(new ByteArrayInputStream(bos.toByteArray()));
+            Assert.Equal(-5, dis.readByte());
+            Assert.Equal(-2, dis.readShort());
+            Assert.Equal(0x12345678, dis.readInt());
+            Assert.Equal(-1234567890123L, dis.readLong());
+            Assert.Equal("Zé €", dis.readUTF());
+            Assert.Equal('Q', dis.readChar());
+            Assert.Throws<EndOfStreamException>(() => dis.readByte());
+        }
+
+        [Fact]
+        public void RecordStoreKeepsItsRecordsAcrossOpens()
+        {
+            try { RecordStore.deleteRecordStore("libtest"); } catch (RecordStoreException) { }
+            RecordStore store = RecordStore.openRecordStore("libtest", true);
+            Assert.Equal(1, store.addRecord(new sbyte[] { 1, -2, 3 }, 0, 3));
+            Assert.Equal(2, store.addRecord(new sbyte[] { 9 }, 0, 1));
+            store.closeRecordStore();
+
+            store = RecordStore.openRecordStore("libtest", false);
+            Assert.Equal(new sbyte[] { 1, -2, 3 }, store.getRecord(1));
+            Assert.Equal(new sbyte[] { 9 }, store.getRecord(2));
+            store.closeRecordStore();
+
+            RecordStore.deleteRecordStore("libtest");
+            Assert.Throws<RecordStoreException>(() => RecordStore.openRecordStore("libtest", false));
+        }
+    }
+}
