@@ -8,4 +8,5 @@ namespace evdelix.jungle { }
 namespace evdelix.java.lang { }
 namespace evdelix.javax.microedition.lcdui.game { }
 namespace J2XNA { }
+namespace J2ME { }
 namespace java.util { }

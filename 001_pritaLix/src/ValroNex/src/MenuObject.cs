@@ -15,7 +15,7 @@ using evdelix.javax.microedition.lcdui;
  * the user switches between them by left/right.</li>
  * </ul>
  */
-public class MenuObject : IMenu {
+public partial class MenuObject : IMenu {
 	
 	public static Image ScrollArrows {
 		set {

@@ -99,6 +99,10 @@ public class Toolkit : Canvas, PlayerListener
 	public const int INPUT_TYPE_NUMERIC = 2;
 	public const int INPUT_TYPE_PHONENUMBER = 3;
 	public const int INPUT_TYPE_LOCALIZED_TEXT = 4;
+	public const int INPUT_MAPPING_ANYTHING = 0;
+	public const int INPUT_MAPPING_NUMBERS_ONLY = 1;
+	public const int INPUT_MAPPING_DECIMAL = 2;
+	public const int INPUT_MAPPING_INTEGER = 3;
 	public const int EVENT_POINTER_PRESSED = 0;
 	public const int EVENT_POINTER_RELEASED = 1;
 	public const int EVENT_POINTER_DRAGGED = 2;
