@@ -1572,7 +1572,7 @@ public class Toolkit : Canvas, PlayerListener
 			return pritaLix.Strings.TID_GEN_TUTORIAL_USING_POWERUPS;
 		case 268:
 			return pritaLix.Strings.TID_GEN_UNSTOPPABLE;
-		case -2:
+		case 269:
 			return pritaLix.Strings.TID_GEN_VIBRATION;
 		case 270:
 			return pritaLix.Strings.TID_GEN_VISIONTWIST;
