@@ -1,4 +1,5 @@
 	using evdelix;
+	using Globals = evdelix.OpenGL;
 	
 	namespace Engine3D
 	{
