@@ -1,5 +1,4 @@
 using System;
-using J2i.Net.XnaWrapper;
 
 public class Boss
 {

@@ -2,19 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework.Input;
 
-using J2i.Net.XnaJ2meRedux;
-
-#if WINDOWS_PHONE
-using Input = Microsoft.Xna.Framework.Input;
-#else
-using TouchLocation = Microsoft.Xna.Framework.Input.TouchLocation;
-using TouchCollection = Microsoft.Xna.Framework.Input.TouchCollection;
-using TouchLocationState = Microsoft.Xna.Framework.Input.TouchLocationState;
-
-#endif
-
-namespace pritaLix
-{
     public partial class GameEngine
     {
         /// <summary>
@@ -258,8 +245,8 @@ namespace pritaLix
                             smTileVector[pos].TileSimplexGridXPos, smTileVector[pos].TileSimplexGridYPos, 2, true);
 
                             float screenPos = VisualEngine.getWorldXIn3D(smMines[BOMBS_LIST_INIT_CONST][POWERUP_MINE_POS_X]);
-                            float screenPos1 = VisualEngine.getWorldXIn3D(smMines[BOMBS_LIST_INIT_CONST][POWERUP_MINE_POS_Y]);
-                            VisualEngine.startParticleEffect(VisualEngine.sPARTICLE_EFEXT_EXPLOSION, (int)screenPos, 0, (int)screenPos1, 10, 1);
+                            float screenPos1 = VisualEngine.getWorldZIn3D(smMines[BOMBS_LIST_INIT_CONST][POWERUP_MINE_POS_Y]);
+                            VisualEngine.startParticleEffect(VisualEngine.PARTICLE_EFFECT_EXPLOSION, (int)screenPos, 0, (int)screenPos1, 10, 1);
                             playSoundFx(ResourceIDs_Fields.RID_SND_MINE);
                         }
                     }
@@ -280,8 +267,8 @@ namespace pritaLix
                         VisualEngine.flashScreen(500);
 
                         float screenPos = VisualEngine.getWorldXIn3D(smRockets[BOMBS_LIST_INIT_CONST][ROCKET_POS_X]);
-                        float screenPos1 = VisualEngine.getWorldXIn3D(smRockets[BOMBS_LIST_INIT_CONST][ROCKET_POS_Y]);
-                        VisualEngine.startParticleEffect(VisualEngine.sPARTICLE_EFEXT_EXPLOSION, (int)screenPos, 0, (int)screenPos1, 10, 1);
+                        float screenPos1 = VisualEngine.getWorldZIn3D(smRockets[BOMBS_LIST_INIT_CONST][ROCKET_POS_Y]);
+                        VisualEngine.startParticleEffect(VisualEngine.PARTICLE_EFFECT_EXPLOSION, (int)screenPos, 0, (int)screenPos1, 10, 1);
                         playSoundFx(ResourceIDs_Fields.RID_SND_GRENADE);
                     }
                     break;
@@ -297,7 +284,7 @@ namespace pritaLix
 
                                 float screenPos = VisualEngine.getWorldXIn3D(getGrenadeX(i));
                                 float screenPos1 = VisualEngine.getWorldZIn3D(getGrenadeY(i));
-                                VisualEngine.startParticleEffect(VisualEngine.sPARTICLE_EFEXT_EXPLOSION, (int)screenPos, 0, (int)screenPos1, 10, 1);
+                                VisualEngine.startParticleEffect(VisualEngine.PARTICLE_EFFECT_EXPLOSION, (int)screenPos, 0, (int)screenPos1, 10, 1);
                                 playSoundFx(ResourceIDs_Fields.RID_SND_GRENADE);
 
                             }
@@ -1424,4 +1411,3 @@ namespace pritaLix
             return true;
         }
     }
-}

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using J2iAPInterfaces;
-using J2iABInterfaces;
 using Microsoft.Xna.Framework.Audio;
 
 public partial class GameEngine
@@ -206,6 +204,7 @@ public partial class GameEngine
         smScreenWidth = Toolkit.ScreenWidth;
         smScreenHeight=Toolkit.ScreenHeight;
 		
+        initMathematics();
         initMinigame();
         initTextBox();
 
@@ -278,6 +277,7 @@ public partial class GameEngine
         smTimeSinceLastDeath += a_deltaTime;
         if (smMenuPauseTimer <= 0)
 		{
+            sm_playTime += a_deltaTime;
             if (sm_currentGameMode == 3)
 			{
                 sm_timeAttackTimer += a_deltaTime;

@@ -1,3 +1,4 @@
+global using SmartDeviceProject1;
 namespace SmartDeviceProject1
 {
     public struct ResourceIDs_Fields

@@ -1,7 +1,5 @@
 using System;
 
-using J2ME.Impl;
-
 public partial class GameEngine
 {
     /**
