@@ -44,7 +44,7 @@ namespace evdelix
         private static readonly RasterizerState m_cullCW = new RasterizerState { CullMode = CullMode.CullClockwiseFace, ScissorTestEnable = true };
         private static readonly RasterizerState m_cullCCW = new RasterizerState { CullMode = CullMode.CullCounterClockwiseFace, ScissorTestEnable = true };
 
-        private static Game m_game;
+        private static Microsoft.Xna.Framework.Game m_game;
         private static GraphicsDevice m_device;
         private static BasicEffect m_effect;
 
