@@ -284,7 +284,8 @@ public class Game : FlowHandler
 			break;
 		case MenuIDs_Fields.EVENT_START_CLASSIC:
 			GameEngine.sm_currentGameMode = GAME_MODE_CLASSIC;
-			mComputerMode = sm_numOfContinues > 0 ? ComputerScreenMenu.COMPUTER_MODE_CONTINUE_FROM_MENU : ComputerScreenMenu.COMPUTER_MODE_START_GAME;
+			// A run stopped between levels goes on while it has continues (none in the trial).
+			mComputerMode = GameEngine.sm_classicModeScore != 0 && sm_numOfContinues > 0 ? ComputerScreenMenu.COMPUTER_MODE_CONTINUE_FROM_MENU : ComputerScreenMenu.COMPUTER_MODE_START_GAME;
 			break;
 		case MenuIDs_Fields.EVENT_START_REVOLUTION:
 			GameEngine.sm_currentGameMode = GAME_MODE_ULTIMATE;
