@@ -45,7 +45,6 @@ public class Game : FlowHandler
 		mChe = new CheCharacter();
 		mChe.init();
 		mComputerScreen = new ComputerScreenMenu();
-		mComputerScreen.loadResources();
 	}
 
 	/// <summary>
@@ -199,7 +198,9 @@ public class Game : FlowHandler
 	{
 		if (oldStateId == -1 && newStateId == mState)
 		{
-			// Re-entered after a language change: keep the screen as it is.
+			// Re-entered after a language change: the texts held here again, the screen as it is.
+			VisualEngine.initPowerUpNames();
+			ComputerScreenMenu.resetButtons();
 			return;
 		}
 		mState = newStateId;
@@ -249,6 +250,7 @@ public class Game : FlowHandler
 			playMusic(GameEngine.smSelectedIngameMusic);
 			break;
 		case MenuIDs_Fields.STATE_COMPUTER:
+			mComputerScreen.loadResources();
 			mComputerScreen.initialize(mComputerMode, GameEngine.sm_currentGameMode);
 			break;
 		case MenuIDs_Fields.STATE_GAME_MENUS:
