@@ -19,6 +19,8 @@ namespace evdelix
         private GraphicsDeviceManager graphics;
         private Assembly assembly;
         private string midletClassName;
+        private bool mouseDown;
+        private const int MOUSE_TOUCH_ID = -1;
 
         public J2MEStart(Assembly assembly, string midletClassName)
         {
@@ -27,7 +29,6 @@ namespace evdelix
             this.midletClassName = midletClassName;
             graphics = new GraphicsDeviceManager(this);
             Content.RootDirectory = "Content";
-            TouchPanel.EnableMouseTouchPoint = true;
         }
 
         protected override void Initialize()
@@ -41,7 +42,7 @@ namespace evdelix
 
         protected override void Update(GameTime gameTime)
         {
-            Core.onTouchEvents(TouchPanel.GetState());
+            Core.onTouchEvents(mouseTouchState());
             Core.onKeyEvents(keyGamePadState());
 
             IThreadRunnable runnable = Core.m_callSerially;
@@ -50,6 +51,22 @@ namespace evdelix
                 runnable.Run();
 
             base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// The touch panel, with the left mouse button folded in as one more finger
+        /// (DesktopGL's TouchPanel does not turn the mouse into touches).
+        /// </summary>
+        private TouchCollection mouseTouchState()
+        {
+            System.Collections.Generic.List<TouchLocation> touches = new System.Collections.Generic.List<TouchLocation>(TouchPanel.GetState());
+            MouseState mouse = Mouse.GetState();
+            bool down = mouse.LeftButton == ButtonState.Pressed;
+            Vector2 position = new Vector2(mouse.X, mouse.Y);
+            if (down || mouseDown)
+                touches.Add(new TouchLocation(MOUSE_TOUCH_ID, !mouseDown ? TouchLocationState.Pressed : down ? TouchLocationState.Moved : TouchLocationState.Released, position));
+            mouseDown = down;
+            return new TouchCollection(touches.ToArray());
         }
 
         /// <summary>
