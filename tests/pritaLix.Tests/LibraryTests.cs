@@ -30,6 +30,19 @@ namespace pritaLix.Tests
         }
 
         [Fact]
+        public void AResourceIsReadFromTheContentFolderAndAMissingOneIsNull()
+        {
+            byte[] expected = File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "Content", "sk"));
+            InputStream stream = SupportClass.getResourceAsStream("sk");
+            Assert.Equal(expected.Length, stream.available());
+            sbyte[] read = new sbyte[expected.Length];
+            Assert.Equal(expected.Length, stream.read(read));
+            Assert.Equal(SupportClass.convertByteToSByte(expected), read);
+            Assert.Equal(-1, stream.read());
+            Assert.Null(SupportClass.getResourceAsStream("no-such-resource"));
+        }
+
+        [Fact]
         public void RecordStoreKeepsItsRecordsAcrossOpens()
         {
             try { RecordStore.deleteRecordStore("libtest"); } catch (RecordStoreException) { }

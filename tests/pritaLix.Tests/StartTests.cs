@@ -19,5 +19,22 @@ namespace pritaLix.Tests
             Assert.Same(fixture.Midlet.mGameFlowProcessor, ProgramFixture.Get<FlowProcessor>(fixture.Midlet, "mCurrentFlowProcessor"));
             Assert.Equal(MenuIDs_Fields.STATE_GAME_MENUS, fixture.State);
         }
+
+        [Fact]
+        public void TextsComeInTheSelectedLanguage()
+        {
+            try
+            {
+                Toolkit.SelectedLanguage = 0;
+                Assert.Equal("Play", Toolkit.getText(320));
+                Toolkit.SelectedLanguage = 1;
+                Assert.Equal("Jouer", Toolkit.getText(320));
+                Assert.Equal("fr", Toolkit.getText(1));
+            }
+            finally
+            {
+                Toolkit.SelectedLanguage = 0;
+            }
+        }
     }
 }
