@@ -34,6 +34,7 @@ namespace pritaLix.Tests
             if (freshProfile)
                 DeleteSave();
             Program = new pritaLix();
+            Frames(1);
             Assert.True(Until(() => State == MenuIDs_Fields.STATE_GAME_MENUS, 2000), "the main menu never came");
         }
 
