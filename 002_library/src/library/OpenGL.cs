@@ -40,9 +40,8 @@ namespace evdelix
         // GL depth runs from -1 to 1 after the projection, XNA's from 0 to 1.
         private static readonly Matrix m_depthRange = Matrix.CreateScale(1, 1, 0.5f) * Matrix.CreateTranslation(0, 0, 0.5f);
 
-        private static readonly RasterizerState m_noCull = new RasterizerState { CullMode = CullMode.None, ScissorTestEnable = true };
-        private static readonly RasterizerState m_cullCW = new RasterizerState { CullMode = CullMode.CullClockwiseFace, ScissorTestEnable = true };
-        private static readonly RasterizerState m_cullCCW = new RasterizerState { CullMode = CullMode.CullCounterClockwiseFace, ScissorTestEnable = true };
+        // made by init: a state is bound to the first device that uses it
+        private static RasterizerState m_noCull, m_cullCW, m_cullCCW;
 
         private static Microsoft.Xna.Framework.Game m_game;
         private static GraphicsDevice m_device;
@@ -74,6 +73,9 @@ namespace evdelix
             m_device = device;
             m_effect = new BasicEffect(device);
             m_effect.VertexColorEnabled = true;
+            m_noCull = new RasterizerState { CullMode = CullMode.None, ScissorTestEnable = true };
+            m_cullCW = new RasterizerState { CullMode = CullMode.CullClockwiseFace, ScissorTestEnable = true };
+            m_cullCCW = new RasterizerState { CullMode = CullMode.CullCounterClockwiseFace, ScissorTestEnable = true };
         }
 
         public static void glMatrixMode(int mode)
