@@ -282,6 +282,8 @@ public class Game : FlowHandler
 		{
 		case MenuIDs_Fields.EVENT_START_TIME_ATTACK:
 			GameEngine.sm_currentGameMode = GAME_MODE_TIME_ATTACK;
+			// Time attack starts easy and grows harder with its time (GameEngine.timeAttackLevelScroll).
+			GameEngine.sm_difficulty = GameEngine.DIFFICULTY_EASY;
 			mComputerMode = ComputerScreenMenu.COMPUTER_MODE_START_GAME;
 			break;
 		case MenuIDs_Fields.EVENT_START_CLASSIC:
