@@ -73,6 +73,9 @@ namespace pritaLix.Tests
         /// </summary>
         private void StartNewGame(int mode)
         {
+            // no run in progress (an earlier test may have left one): the menus then start a new game at once
+            GameEngine.sm_classicModeScore = 0;
+            GameEngine.sm_ultimateModeScore = 0;
             WaitMenu();
             fixture.Tap(240, 90);
             WaitMenu();
@@ -213,7 +216,6 @@ namespace pritaLix.Tests
             {
                 fixture.Tap(370, 285);
                 // a new run, not the one the trial ended
-                GameEngine.sm_classicModeScore = 0;
                 StartNewGame(GameEngine.GAMEMODE_CLASSIC);
                 GameEngine.sm_currentLevel = GameEngine.NUM_OF_CLASSIC_MODE_LEVELS - 2;
                 GameEngine.smMinigameState = 8;
