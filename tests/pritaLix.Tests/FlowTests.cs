@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -24,48 +22,22 @@ namespace pritaLix.Tests
             this.fixture = fixture;
         }
 
-        private ComputerScreenMenu Computer
-        {
-            get { return ProgramFixture.Get<ComputerScreenMenu>(ProgramFixture.Get<FlowHandler>(fixture.Midlet.mGameFlowProcessor, "mFlowHandler"), "mComputerScreen"); }
-        }
-
-        private static T Static<T>(Type type, string field)
-        {
-            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
         /// <summary>
-        /// Waits until the menu screen shown has opened and takes taps.
-        /// </summary>
-        private void WaitMenu()
-        {
-            Assert.True(fixture.Until(() =>
-            {
-                MenusButtonScrollingGroup s = Static<MenusButtonScrollingGroup[]>(typeof(MenusWindowsManager), "smScreens")[Static<int>(typeof(MenusWindowsManager), "smScreen")];
-                return ProgramFixture.Get<int>(s, "mState") == 1;
-            }, 300));
-        }
-
-        /// <summary>
-        /// Waits until the box open on the menu screen shown (the pause menu's, a confirmation) takes taps.
+        /// Waits until a box is up on the menu screen shown (the pause menu's, a confirmation) and takes taps.
         /// </summary>
         private void WaitDialog()
         {
-            Assert.True(fixture.Until(() =>
-            {
-                MenusButtonScrollingGroup s = Static<MenusButtonScrollingGroup[]>(typeof(MenusWindowsManager), "smScreens")[Static<int>(typeof(MenusWindowsManager), "smScreen")];
-                return ProgramFixture.Get<int>(s, "mState") == 1 && s.ModalItem != null && ((MenusTextbox)s.ModalItem).State == MenusTextbox.STATE_OPENED;
-            }, 300));
+            Assert.True(fixture.Until(() => ProgramFixture.MenuScreen.ModalItem != null, 300));
+            fixture.WaitMenu();
         }
 
         /// <summary>
-        /// Waits until the computer screen has turned on and shows its text.
+        /// Waits until the computer screen, in the given mode, shows its text.
         /// </summary>
         private void WaitComputer(int computerMode)
         {
-            Assert.True(fixture.Until(() => fixture.State == MenuIDs_Fields.STATE_COMPUTER, 300));
-            Assert.Equal(computerMode, ProgramFixture.Get<int>(Computer, "mComputerMode"));
-            Assert.True(fixture.Until(() => ProgramFixture.Get<int>(Computer, "mState") == ComputerScreenMenu.STATE_SHOWING_TEXT, 300));
+            fixture.WaitComputer();
+            Assert.Equal(computerMode, ProgramFixture.Get<int>(fixture.Computer, "mComputerMode"));
         }
 
         /// <summary>
@@ -76,9 +48,9 @@ namespace pritaLix.Tests
             // no run in progress (an earlier test may have left one): the menus then start a new game at once
             GameEngine.sm_classicModeScore = 0;
             GameEngine.sm_ultimateModeScore = 0;
-            WaitMenu();
+            fixture.WaitMenu();
             fixture.Tap(240, 90);
-            WaitMenu();
+            fixture.WaitMenu();
             fixture.Tap(240, MODE_Y[mode - 1]);
             WaitComputer(ComputerScreenMenu.COMPUTER_MODE_START_GAME);
             Assert.Equal(mode, GameEngine.sm_currentGameMode);
@@ -210,8 +182,7 @@ namespace pritaLix.Tests
 
             // paid: the computer warns of the boss, the boss level follows, and beating it wins
             int[] achievements = (int[])Achievements.smAchievementState.Clone();
-            Guide.SimulateTrialMode = false;
-            XBOXLive.isTrial(true);
+            ProgramFixture.SetPaid(true);
             try
             {
                 fixture.Tap(370, 285);
@@ -232,8 +203,7 @@ namespace pritaLix.Tests
             finally
             {
                 achievements.CopyTo(Achievements.smAchievementState, 0);
-                Guide.SimulateTrialMode = true;
-                XBOXLive.isTrial(true);
+                ProgramFixture.SetPaid(false);
             }
         }
 
@@ -306,10 +276,10 @@ namespace pritaLix.Tests
 
             fixture.Start(true);
             Assert.Equal(Toolkit.SOUND_INGAME_VOLUME_DEFAULT, Toolkit.MusicVolume);
-            WaitMenu();
+            fixture.WaitMenu();
             fixture.Tap(240, 90);
-            WaitMenu();
-            MenusButtonWithHighscoreTextUnderIt[] modes = Static<MenusButtonWithHighscoreTextUnderIt[]>(typeof(MenusWindowsManager), "smModeButtons");
+            fixture.WaitMenu();
+            MenusButtonWithHighscoreTextUnderIt[] modes = ProgramFixture.Static<MenusButtonWithHighscoreTextUnderIt[]>(typeof(MenusWindowsManager), "smModeButtons");
             Assert.Equal(new[] { "0", "0", "0" }, Array.ConvertAll(modes, b => b.HighscoreText));
         }
     }

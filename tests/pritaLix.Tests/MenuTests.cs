@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using evdelix.java.util;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -28,14 +27,14 @@ namespace pritaLix.Tests
         {
             GameEngine.sm_ultimateModeScore = 0;
             GameEngine.sm_classicModeScore = 0;
-            Restart(true);
+            fixture.Start(true);
             Tap(240, 90);
             Assert.Equal(PLAY, WaitForScreen());
             Tap(240, 70);
             Assert.True(fixture.Until(() => fixture.State == MenuIDs_Fields.STATE_COMPUTER, 200));
             Assert.Equal(Game.GAME_MODE_ULTIMATE, GameEngine.sm_currentGameMode);
 
-            Restart(true);
+            fixture.Start(true);
             Press(Buttons.A);
             Assert.Equal(PLAY, WaitForScreen());
             Press(Buttons.DPadDown);
@@ -49,24 +48,24 @@ namespace pritaLix.Tests
         {
             GameEngine.sm_ultimateModeScore = 500;
             GameEngine.sm_ultimateModeLives = 3;
-            Restart(true);
+            fixture.Start(true);
             Tap(240, 90);
             WaitForScreen();
             Press(Buttons.A);
-            Ready();
+            fixture.WaitMenu();
             Press(Buttons.A);
             Assert.True(fixture.Until(() => fixture.State == MenuIDs_Fields.STATE_COMPUTER, 200));
             Assert.Equal(500, GameEngine.sm_ultimateModeScore);
-            Assert.Equal(ComputerScreenMenu.COMPUTER_MODE_CONTINUE_FROM_MENU, ProgramFixture.Get<int>(ComputerScreen, "mComputerMode"));
+            Assert.Equal(ComputerScreenMenu.COMPUTER_MODE_CONTINUE_FROM_MENU, ProgramFixture.Get<int>(fixture.Computer, "mComputerMode"));
 
-            Restart(true);
+            fixture.Start(true);
             Tap(240, 90);
             WaitForScreen();
             Tap(240, 70);
             Tap(300, 205);
             Assert.True(fixture.Until(() => fixture.State == MenuIDs_Fields.STATE_COMPUTER, 200));
             Assert.Equal(0, GameEngine.sm_ultimateModeScore);
-            Assert.Equal(ComputerScreenMenu.COMPUTER_MODE_START_GAME, ProgramFixture.Get<int>(ComputerScreen, "mComputerMode"));
+            Assert.Equal(ComputerScreenMenu.COMPUTER_MODE_START_GAME, ProgramFixture.Get<int>(fixture.Computer, "mComputerMode"));
         }
 
         [Fact]
@@ -75,7 +74,7 @@ namespace pritaLix.Tests
             Array.Clear(Achievements.smAchievementState);
             try
             {
-                Restart(true);
+                fixture.Start(true);
                 Tap(240, 90);
                 WaitForScreen();
                 Tap(240, 262);
@@ -83,7 +82,7 @@ namespace pritaLix.Tests
                 fixture.Frames(60);
                 Assert.Equal(MenuIDs_Fields.STATE_GAME_MENUS, fixture.State);
                 Press(Buttons.Back);
-                Assert.True(fixture.Until(() => Group.ModalItem == null, 200));
+                Assert.True(fixture.Until(() => ProgramFixture.MenuScreen.ModalItem == null, 200));
 
                 for (int i = 0; i < Tuner.ACHIEVEMENTS_TO_UNLOCK_TIME_ATTACK; i++)
                     Achievements.smAchievementState[i] = Achievements.ACHIEVEMENT_STATE_COMPLETE;
@@ -102,7 +101,7 @@ namespace pritaLix.Tests
         [Fact]
         public void MusicOffStopsTheMusicStaysOffAfterARestartAndOnPlaysItAgain()
         {
-            Restart(true);
+            fixture.Start(true);
             Assert.NotNull(CurrentMusic);
             Tap(240, 234);
             Assert.Equal(SETTINGS, WaitForScreen());
@@ -111,7 +110,7 @@ namespace pritaLix.Tests
             Assert.Null(CurrentMusic);
             Assert.Equal("Music: Off", Text(ButtonsOf(SETTINGS)[0]));
 
-            Restart(false);
+            fixture.Start(false);
             Assert.Equal(0, Toolkit.MusicVolume);
             Assert.Null(CurrentMusic);
             Press(Buttons.DPadDown);
@@ -129,7 +128,7 @@ namespace pritaLix.Tests
         {
             try
             {
-                Restart(true);
+                fixture.Start(true);
                 Press(Buttons.DPadDown);
                 Press(Buttons.DPadDown);
                 Press(Buttons.DPadDown);
@@ -148,7 +147,7 @@ namespace pritaLix.Tests
                 Assert.Equal("Jouer", Text(ButtonsOf(MAIN)[0]));
 
                 Toolkit.SelectedLanguage = 0;
-                Restart(false);
+                fixture.Start(false);
                 Assert.Equal("Jouer", Text(ButtonsOf(MAIN)[0]));
             }
             finally
@@ -160,7 +159,7 @@ namespace pritaLix.Tests
         [Fact]
         public void ResetAsksFirstThenClearsTheSavedProgress()
         {
-            Restart(true);
+            fixture.Start(true);
             GameEngine.smClassicHighScore = 1234;
             Achievements.smAchievementState[0] = Achievements.ACHIEVEMENT_STATE_COMPLETE;
             GameEngine.sm_bossesDestroyed = 5;
@@ -169,19 +168,19 @@ namespace pritaLix.Tests
             Tap(240, 198);
             Assert.Equal(Toolkit.getText(333), DialogText());
             Press(Buttons.Back);
-            Assert.True(fixture.Until(() => Group.ModalItem == null, 200));
+            Assert.True(fixture.Until(() => ProgramFixture.MenuScreen.ModalItem == null, 200));
             Assert.Equal(1234, GameEngine.smClassicHighScore);
 
             Tap(240, 198);
             Tap(170, 205);
-            Assert.True(fixture.Until(() => Group.ModalItem == null, 200));
+            Assert.True(fixture.Until(() => ProgramFixture.MenuScreen.ModalItem == null, 200));
             Assert.Equal(0, GameEngine.smClassicHighScore);
             Assert.Equal(0, Achievements.numOfAccomplishedAchievements());
             Assert.Equal(0, GameEngine.sm_bossesDestroyed);
 
             GameEngine.smClassicHighScore = 1234;
             Achievements.smAchievementState[0] = Achievements.ACHIEVEMENT_STATE_COMPLETE;
-            Restart(false);
+            fixture.Start(false);
             Assert.Equal(0, GameEngine.smClassicHighScore);
             Assert.Equal(0, Achievements.numOfAccomplishedAchievements());
         }
@@ -194,7 +193,7 @@ namespace pritaLix.Tests
             Achievements.smAchievementState[last] = Achievements.ACHIEVEMENT_STATE_COMPLETE;
             try
             {
-                Restart(true);
+                fixture.Start(true);
                 Tap(240, 138);
                 Assert.Equal(ACHIEVEMENTS, WaitForScreen());
                 MenusAchievementTextbox[] boxes = Static<MenusAchievementTextbox[]>("smAchievementBoxes");
@@ -217,7 +216,7 @@ namespace pritaLix.Tests
         [Fact]
         public void InfoAndLeaderboardScreensShowTheirTexts()
         {
-            Restart(true);
+            fixture.Start(true);
             Tap(240, 282);
             Assert.Equal(INFO, WaitForScreen());
             Tap(240, 106);
@@ -241,22 +240,22 @@ namespace pritaLix.Tests
         {
             try
             {
-                Restart(true);
+                fixture.Start(true);
                 Press(Buttons.Back);
                 Assert.Equal(Toolkit.getText(326), DialogText());
                 Tap(300, 205);
-                Assert.True(fixture.Until(() => Group.ModalItem == null, 200));
+                Assert.True(fixture.Until(() => ProgramFixture.MenuScreen.ModalItem == null, 200));
                 fixture.Frames(10);
                 Assert.False(Exiting);
 
                 Tap(65, 295);
                 Press(Buttons.A);
                 Assert.True(fixture.Until(() => Exiting, 200));
-                Assert.True(fixture.Until(() => Base<bool>(fixture.Midlet, "m_beingDestroyed"), 200));
+                Assert.True(fixture.Until(() => ProgramFixture.Get<bool>(fixture.Midlet, "m_beingDestroyed"), 200));
             }
             finally
             {
-                Restart(true);
+                fixture.Start(true);
             }
         }
 
@@ -264,7 +263,7 @@ namespace pritaLix.Tests
         public void ThePauseMenuQuitsToTheMainMenuOnlyOnceConfirmed()
         {
             GameEngine.sm_classicModeScore = 0;
-            Restart(true);
+            fixture.Start(true);
             Tap(240, 90);
             WaitForScreen();
             Tap(240, 166);
@@ -287,44 +286,19 @@ namespace pritaLix.Tests
             Assert.Equal(MAIN, WaitForScreen());
         }
 
-        private ComputerScreenMenu ComputerScreen
-        {
-            get { return ProgramFixture.Get<ComputerScreenMenu>(ProgramFixture.Get<Game>(fixture.Midlet.mGameFlowProcessor, "mFlowHandler"), "mComputerScreen"); }
-        }
-
         private bool Exiting
         {
-            get { return Base<bool>(fixture.Midlet, "m_exitApplication"); }
-        }
-
-        /// <summary>
-        /// Starts the program again and waits for the new instance's main menu.
-        /// </summary>
-        private void Restart(bool freshProfile)
-        {
-            object old = WelbeTixMIDlet.Instance;
-            fixture.Start(freshProfile);
-            Assert.True(fixture.Until(() => WelbeTixMIDlet.Instance != old && fixture.State == MenuIDs_Fields.STATE_GAME_MENUS, 2000));
+            get { return ProgramFixture.Get<bool>(fixture.Midlet, "m_exitApplication"); }
         }
 
         private static T Static<T>(string field)
         {
-            return (T)typeof(MenusWindowsManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
-        private static T Base<T>(object o, string field)
-        {
-            return (T)typeof(WelbeTixMIDlet).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            return ProgramFixture.Static<T>(typeof(MenusWindowsManager), field);
         }
 
         private static object CurrentMusic
         {
-            get { return typeof(Toolkit).GetField("sm_currentMusic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-        }
-
-        private static MenusButtonScrollingGroup Group
-        {
-            get { return Static<MenusButtonScrollingGroup[]>("smScreens")[Static<int>("smScreen")]; }
+            get { return ProgramFixture.Static<object>(typeof(Toolkit), "sm_currentMusic"); }
         }
 
         private static MenusButton[] ButtonsOf(int screen)
@@ -348,40 +322,30 @@ namespace pritaLix.Tests
         }
 
         /// <summary>
-        /// Waits until the current screen, and its dialog if one is up, has opened and takes input.
-        /// </summary>
-        private void Ready()
-        {
-            // the screen's state 1 is MenusButtonScrollingGroup.STATE_OPENED (not public)
-            Assert.True(fixture.Until(() => ProgramFixture.Get<int>(Group, "mState") == 1
-                && (Group.ModalItem == null || ((MenusTextbox)Group.ModalItem).State == MenusTextbox.STATE_OPENED), 300), "the menu never opened");
-        }
-
-        /// <summary>
         /// The question of the dialog that is up, once it has opened.
         /// </summary>
         private string DialogText()
         {
-            Assert.True(fixture.Until(() => Group.ModalItem != null, 200), "no dialog came");
-            Ready();
-            return ((MenusTextField)ProgramFixture.Get<Vector>(Group.ModalItem, "mComponents").elementAt(0)).Text;
+            Assert.True(fixture.Until(() => ProgramFixture.MenuScreen.ModalItem != null, 200), "no dialog came");
+            fixture.WaitMenu();
+            return ((MenusTextField)ProgramFixture.Get<Vector>(ProgramFixture.MenuScreen.ModalItem, "mComponents").elementAt(0)).Text;
         }
 
         private int WaitForScreen()
         {
-            Ready();
+            fixture.WaitMenu();
             return Static<int>("smScreen");
         }
 
         private void Tap(int x, int y)
         {
-            Ready();
+            fixture.WaitMenu();
             fixture.Tap(x, y);
         }
 
         private void Press(Buttons button)
         {
-            Ready();
+            fixture.WaitMenu();
             fixture.Press(button);
         }
     }

@@ -3,6 +3,7 @@ using System.Reflection;
 using evdelix;
 using evdelix.javax.microedition.rms;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
@@ -25,7 +26,7 @@ namespace pritaLix.Tests
         }
 
         /// <summary>
-        /// Starts the program (again), optionally on a fresh profile, and waits for the main menu.
+        /// Starts the program (again), optionally on a fresh profile, and waits until the main menu takes input.
         /// </summary>
         public void Start(bool freshProfile)
         {
@@ -36,6 +37,7 @@ namespace pritaLix.Tests
             Program = new pritaLix();
             Frames(1);
             Assert.True(Until(() => State == MenuIDs_Fields.STATE_GAME_MENUS, 2000), "the main menu never came");
+            WaitMenu();
         }
 
         public static void DeleteSave()
@@ -58,9 +60,62 @@ namespace pritaLix.Tests
             }
         }
 
+        /// <summary>
+        /// A field of the object, its classes' private ones included.
+        /// </summary>
         public static T Get<T>(object o, string field)
         {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+        }
+
+        public static T Static<T>(Type type, string field)
+        {
+            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null);
+        }
+
+        /// <summary>
+        /// The menu screen shown.
+        /// </summary>
+        public static MenusButtonScrollingGroup MenuScreen
+        {
+            get { return Static<MenusButtonScrollingGroup[]>(typeof(MenusWindowsManager), "smScreens")[Static<int>(typeof(MenusWindowsManager), "smScreen")]; }
+        }
+
+        public ComputerScreenMenu Computer
+        {
+            get { return Get<ComputerScreenMenu>(Get<FlowHandler>(Midlet.mGameFlowProcessor, "mFlowHandler"), "mComputerScreen"); }
+        }
+
+        /// <summary>
+        /// Waits until the menu screen shown, and its dialog if one is up, has opened and takes input
+        /// (the screen's state 1 is MenusButtonScrollingGroup.STATE_OPENED, not public).
+        /// </summary>
+        public void WaitMenu()
+        {
+            Assert.True(Until(() => Get<int>(MenuScreen, "mState") == 1
+                && (MenuScreen.ModalItem == null || ((MenusTextbox)MenuScreen.ModalItem).State == MenusTextbox.STATE_OPENED), 300), "the menu never opened");
+        }
+
+        /// <summary>
+        /// Waits until the computer screen shows its text and takes taps.
+        /// </summary>
+        public void WaitComputer()
+        {
+            Assert.True(Until(() => State == MenuIDs_Fields.STATE_COMPUTER && Get<int>(Computer, "mState") == ComputerScreenMenu.STATE_SHOWING_TEXT, 600), "the computer screen never talked");
+        }
+
+        /// <summary>
+        /// The store says paid (or trial again), and the game reads it.
+        /// </summary>
+        public static void SetPaid(bool paid)
+        {
+            Guide.SimulateTrialMode = !paid;
+            XBOXLive.isTrial(true);
         }
 
         public void Frames(int count)

@@ -1,4 +1,3 @@
-using System.Reflection;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
@@ -18,45 +17,10 @@ namespace pritaLix.Tests
             this.fixture = fixture;
         }
 
-        /// <summary>
-        /// A fresh start, waiting for the new program's main menu (the fixture's Start reads the old MIDlet's
-        /// state until the new one's first frame).
-        /// </summary>
-        private void Restart()
-        {
-            fixture.Start(true);
-            fixture.Frames(1);
-            Assert.True(fixture.Until(() => Ready(MenuIDs_Fields.STATE_GAME_MENUS), 2000));
-        }
-
-        /// <summary>
-        /// In the flow state, with its screen open for input: the menu screen opened or the computer talking.
-        /// </summary>
-        private bool Ready(int state)
-        {
-            if (fixture.State != state)
-                return false;
-            if (state == MenuIDs_Fields.STATE_GAME_MENUS)
-                return ProgramFixture.Get<int>(Static<MenusButtonScrollingGroup[]>(typeof(MenusWindowsManager), "smScreens")[Static<int>(typeof(MenusWindowsManager), "smScreen")], "mState") == 1;
-            Game game = (Game)ProgramFixture.Get<FlowHandler>(fixture.Midlet.mGameFlowProcessor, "mFlowHandler");
-            return ProgramFixture.Get<int>(ProgramFixture.Get<ComputerScreenMenu>(game, "mComputerScreen"), "mState") == ComputerScreenMenu.STATE_SHOWING_TEXT;
-        }
-
-        private static void SetPaid(bool paid)
-        {
-            Guide.SimulateTrialMode = !paid;
-            XBOXLive.isTrial(true);
-        }
-
-        private static T Static<T>(System.Type type, string field)
-        {
-            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
         [Fact]
         public void TrialLimitsHoldUntilTheStoreSaysPaid()
         {
-            Restart();
+            fixture.Start(true);
             System.Array.Clear(Achievements.smAchievementState);
             GameEngine.sm_currentGameMode = GameEngine.GAME_MODE_REVOLUTION;
             GameEngine.sm_bossesDestroyed = 1;
@@ -67,7 +31,7 @@ namespace pritaLix.Tests
                 Assert.Equal(-1, Achievements.checkAchievementsPerType(Achievements.ACHIEVENT_TYPE_BOSSES));
                 Assert.Equal(Achievements.ACHIEVEMENT_STATE_INCOMPLETE, Achievements.smAchievementState[6]);
 
-                SetPaid(true);
+                ProgramFixture.SetPaid(true);
                 Assert.Equal(10, Tuner.NUM_OF_CONTINUES);
                 Assert.Equal(99, Tuner.NUM_OF_CLASSIC_MODE_LEVELS_WITHOUT_BOSS);
                 // "boss breaker jr." (1 boss) is earned, once
@@ -77,7 +41,7 @@ namespace pritaLix.Tests
             }
             finally
             {
-                SetPaid(false);
+                ProgramFixture.SetPaid(false);
                 GameEngine.sm_bossesDestroyed = 0;
                 System.Array.Clear(Achievements.smAchievementState);
             }
@@ -86,14 +50,14 @@ namespace pritaLix.Tests
         [Fact]
         public void LeaderboardsScreenShowsTheReadFailedWithNoTable()
         {
-            Restart();
+            fixture.Start(true);
             fixture.Press(Microsoft.Xna.Framework.Input.Buttons.DPadDown);
             fixture.Press(Microsoft.Xna.Framework.Input.Buttons.DPadDown);
             fixture.Press(Microsoft.Xna.Framework.Input.Buttons.A);
-            Assert.True(fixture.Until(() => Ready(MenuIDs_Fields.STATE_GAME_MENUS), 200));
+            fixture.WaitMenu();
 
             LiveFeature live = LiveFeature.getInstance();
-            MenusTextField[] texts = Static<MenusTextField[]>(typeof(MenusWindowsManager), "smLeaderboardTexts");
+            MenusTextField[] texts = ProgramFixture.Static<MenusTextField[]>(typeof(MenusWindowsManager), "smLeaderboardTexts");
             for (int mode = 0; mode < 3; mode++)
             {
                 Assert.Equal(LiveFeature.LBStatus.ReadFail, live.getLeaderBoardStatus(mode));
@@ -105,19 +69,20 @@ namespace pritaLix.Tests
         [Fact]
         public void TrialGameOverOffersPremiumAndTheMenuReadsTheLicenceAgain()
         {
-            Restart();
+            GameEngine.sm_classicModeScore = 0;
+            fixture.Start(true);
             fixture.Tap(240, 70);
-            Assert.True(fixture.Until(() => Ready(MenuIDs_Fields.STATE_GAME_MENUS), 200));
+            fixture.WaitMenu();
             fixture.Tap(240, 146);
-            Assert.True(fixture.Until(() => Ready(MenuIDs_Fields.STATE_COMPUTER), 400));
+            fixture.WaitComputer();
             fixture.Tap(240, 160);
             Assert.True(fixture.Until(() => fixture.State == MenuIDs_Fields.STATE_GAME, 200));
             Assert.Equal(0, Game.sm_numOfContinues);
 
             GameEngine.smLives = 1;
             GameEngine.handlePlayerKill();
-            Assert.True(fixture.Until(() => Ready(MenuIDs_Fields.STATE_COMPUTER), 600));
-            MenusButton premium = Static<MenusButton>(typeof(ComputerScreenMenu), "smContinueButton");
+            fixture.WaitComputer();
+            MenusButton premium = ProgramFixture.Static<MenusButton>(typeof(ComputerScreenMenu), "smContinueButton");
             Assert.Equal(Toolkit.getText(144), ProgramFixture.Get<string>(premium, "mText"));
             try
             {
@@ -127,12 +92,12 @@ namespace pritaLix.Tests
                 fixture.Tap(100, 285);
                 Assert.True(fixture.Until(() => fixture.State == MenuIDs_Fields.STATE_GAME_MENUS, 200));
                 Assert.False(Statics.FREE_IPHONE_VERSION);
-                MenusButtonScrollingGroup main = Static<MenusButtonScrollingGroup[]>(typeof(MenusWindowsManager), "smScreens")[0];
-                Assert.False(ProgramFixture.Get<evdelix.java.util.Vector>(main, "mComponents").contains(Static<MenusButton>(typeof(MenusWindowsManager), "smUpsellButton")));
+                MenusButtonScrollingGroup main = ProgramFixture.Static<MenusButtonScrollingGroup[]>(typeof(MenusWindowsManager), "smScreens")[0];
+                Assert.False(ProgramFixture.Get<evdelix.java.util.Vector>(main, "mComponents").contains(ProgramFixture.Static<MenusButton>(typeof(MenusWindowsManager), "smUpsellButton")));
             }
             finally
             {
-                SetPaid(false);
+                ProgramFixture.SetPaid(false);
             }
         }
     }
