@@ -40,7 +40,6 @@ public class Game : FlowHandler
 		loadGame(app);
 		VisualEngine.initialize(Toolkit.ScreenWidth, Toolkit.ScreenHeight);
 		VisualEngine.initPowerUpNames();
-		GameEngine.initMathematics();
 		GameEngine.init();
 		mChe = new CheCharacter();
 		mChe.init();
