@@ -55,11 +55,6 @@ namespace evdelix.java.io
             return (sbyte)readUnsigned();
         }
 
-        public int readUnsignedByte()
-        {
-            return readUnsigned();
-        }
-
         public short readShort()
         {
             return (short)((readUnsigned() << 8) | readUnsigned());
