@@ -15,18 +15,11 @@ namespace evdelix.javax.microedition.lcdui
         public const int RIGHT = 5;
         public const int FIRE = 8;
 
-        public const int KEY_NUM0 = 48;
-        public const int KEY_NUM1 = 49;
         public const int KEY_NUM2 = 50;
-        public const int KEY_NUM3 = 51;
         public const int KEY_NUM4 = 52;
         public const int KEY_NUM5 = 53;
         public const int KEY_NUM6 = 54;
-        public const int KEY_NUM7 = 55;
         public const int KEY_NUM8 = 56;
-        public const int KEY_NUM9 = 57;
-        public const int KEY_STAR = 42;
-        public const int KEY_POUND = 35;
 
         /// <summary>
         /// The phone's right soft key, which the Back button stands for.
