@@ -50,7 +50,7 @@ public class CheCharacter {
     {
         set
         {
-            mState = value;
+            mNextState = value;
         }
 
     }
