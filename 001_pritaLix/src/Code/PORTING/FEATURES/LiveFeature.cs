@@ -94,6 +94,7 @@ public class LiveFeature : XBOXLive
 						if (player != null) {
 								profile = player.EndGetProfile(result);
 						}
+						signinStatus = XBOXLive.SigninStatus.Success;
 				} catch (Microsoft.Xna.Framework.GamerServices.GameUpdateRequiredException ex) {
 						XBOXLive.HandleGameUpdateRequired(ex);
 				} catch (Exception ex) {
@@ -168,9 +169,9 @@ public class LiveFeature : XBOXLive
 										hiScoresTables[mode][i].name = lEntry.Gamer.Gamertag;
 
 										if (mode == 2) {
-												hiScoresTables[mode][i].scores = lEntry.Columns.GetValueInt32("BestTime");
+												hiScoresTables[mode][i].scores = lEntry.Columns.GetValueInt32("Time");
 										} else {
-												hiScoresTables[mode][i].scores = lEntry.Columns.GetValueInt32("BestScore");
+												hiScoresTables[mode][i].scores = lEntry.Columns.GetValueInt32("Score");
 										}
 								}
 								l_status[mode] = LiveFeature.LBStatus.ReadSuccess;
