@@ -323,6 +323,27 @@ namespace pritaLix.Tests
         }
 
         [Fact]
+        public void ATimeAttackFloorGivesTimeTheFirstTimeItIsReachedOnly()
+        {
+            StartGame(GameEngine.GAMEMODE_TIME_ATTACK, () => GameEngine.sm_difficulty = GameEngine.DIFFICULTY_EASY);
+            Launch();
+            Climb();
+            // from the second playfield up, the floors move down under the ball
+            foreach (bool up in new[] { true, false })
+            {
+                HitLast(GameEngine.PLAY_AREA_CELL_HALF);
+                Assert.True(Run(() => GameEngine.smPlayfieldState == GameEngine.PLAYFIELD_GROWING && GameEngine.smMinigameState == 4, 5000));
+                Aim(900, up ? 3000 : 8000, up);
+                int floor = up ? 2 : 1;
+                Assert.True(Run(() => GameEngine.smCurrentTimeAttackPlayfield == floor && GameEngine.smMinigameState == 4, 3000));
+            }
+            int gained = GameEngine.smTimeGained;
+            Aim(900, 3000, true);
+            Assert.True(Run(() => GameEngine.smCurrentTimeAttackPlayfield == 2 && GameEngine.smMinigameState == 4, 3000));
+            Assert.Equal(gained, GameEngine.smTimeGained);
+        }
+
+        [Fact]
         public void APowerUpBoxCaughtByThePaddleIsStoredAndFiredFromItsSlot()
         {
             StartClassic(0);

@@ -33,7 +33,7 @@ using Microsoft.Xna.Framework.Input;
                     break;
 
                 case STATE_PLAYFIELD_SCROLLING_SUBTRACT_BOOST:
-                    if (sm_currentGameMode == GAMEMODE_TIME_ATTACK && smCurrentTimeAttackPlayfield == 1)
+                    if (sm_currentGameMode == GAMEMODE_TIME_ATTACK && smCurrentTimeAttackPlayfield > 0)
                     {
                         smCurrentTimeAttackPlayfield--;
 
