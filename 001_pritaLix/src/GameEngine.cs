@@ -73,9 +73,9 @@ public partial class GameEngine {
             }
             smBigPaddleCnt++;
             smPaddleSizeChangeTime = 10000;
-            growth = (POWER_UP_BIG_PADDLE_WIDTH - smPaddle[0][14]) / 2;
+            growth = (PADDLE_WIDTH + smBigPaddleCnt * PADDLE_WIDTH * 20 / JUMPING_LAND_TIME - smPaddle[0][14]) / 2;
             step = 330;
-            smPaddle[0][4] -= step / 2;
+            smPaddle[0][4] -= growth;
             smPaddle[0][14] = PADDLE_WIDTH + smBigPaddleCnt * PADDLE_WIDTH * 20 / JUMPING_LAND_TIME;
             smPaddle[1][4] -= growth;
             smPaddle[1][14] = smPaddle[0][14];
@@ -234,7 +234,7 @@ public partial class GameEngine {
         i = 0;
         for (; i < 3; i++) {
             if (i != activeBall && smBalls[i][1] == 0) {
-                smBalls[i][4] = smPaddle[0][4] + smPaddle[0][14];
+                smBalls[i][4] = smPaddle[0][4] + smPaddle[0][14] / 2;
                 smBalls[i][5] = smPaddle[0][5] - 330;
                 if (smBalls[i][4] - BALL_RADIUS < 0) {
                     smBalls[i][4] = 196;
@@ -466,7 +466,7 @@ public partial class GameEngine {
                     localY = posY - smLayersMetadata[smSOI][4];
                     rocketCellId = getTileFromCollisionMapXY(rocketX, localY);
                     rocketCellType = getTypeFromCollisionId(rocketCellId);
-                    if (rocketCellType != 0 && rocketCellType > 4) {
+                    if (rocketCellType != 0 && rocketCellType > 2) {
                         smRockets[a_powerUpIndex][6] = 3;
                         smRockets[a_powerUpIndex][0] = 0;
                         smRockets[a_powerUpIndex][7] = rocketCellType < 5 ? -1 : getReferenceFromCollisionId(rocketCellId);

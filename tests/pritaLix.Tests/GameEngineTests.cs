@@ -371,6 +371,24 @@ namespace pritaLix.Tests
         }
 
         [Fact]
+        public void ABigPaddleGrowsBothPaddlesAboutTheirCentresAndAMultiballSetsOffFromThePaddlesCentre()
+        {
+            StartClassic(0);
+            int[] centres = GameEngine.smPaddle.Select(p => p[4] + p[14] / 2).ToArray();
+            foreach (int powerUp in new[] { 17, 17, 2 })
+            {
+                GameEngine.smIdlePowerUpTimer = 8000;
+                Tick();
+                GameEngine.smBoxes[0][GameEngine.POWERUP_BOX_TYPE] = powerUp;
+                Assert.True(Run(() => GameEngine.smBoxes[0][1] == 0, 8000));
+            }
+            Assert.Equal(GameEngine.PADDLE_WIDTH + 660, GameEngine.smPaddle[0][14]);
+            Assert.Equal(centres, GameEngine.smPaddle.Select(p => p[4] + p[14] / 2));
+            Assert.Equal(16, GameEngine.smBalls[1][1]);
+            Assert.InRange(GameEngine.smBalls[1][4] - centres[0], -200, 200);
+        }
+
+        [Fact]
         public void ThePaddleFollowsTheArrowKeysAndADragAlongTheBottomStrip()
         {
             StartClassic(0);
