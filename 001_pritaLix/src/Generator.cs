@@ -937,7 +937,7 @@ public class  Generator {
                 
                 sumOfPointsTP = sumOfDifficultyPointsOfBlocks(a_pointField, areaX, areaY, areaX2,
                     areaY2 + m + pos, SPECIAL_SOLUTION_ROW_LENGTH, 1, smTempBlocks,
-                    SPECIAL_SOLUTION_ROW_LENGTH * m);
+                    SPECIAL_SOLUTION_ROW_LENGTH * (m + pos));
                     
                 minOfPointsTP = minOfDifficultyPoints(a_pointField, areaX, areaY, areaX2, areaY2 + m + pos, SPECIAL_SOLUTION_ROW_LENGTH, 1);
                 
