@@ -387,7 +387,7 @@ public class FlowProcessor
                             int stateGroupId = mStateGroups[mNextState];
                             mFlowHandler.loadStateGroup(stateGroupId, groupId);
                         }
-                        else if (mLoadingCounter < mStateLoadingCount)
+                        else if (mLoadingCounter < mStateGroupLoadingCount + mStateLoadingCount)
                         {
                             int stateIndex = mLoadingCounter - mStateGroupLoadingCount;
                             mFlowHandler.loadState(mNextState, stateIndex);
@@ -782,7 +782,10 @@ public class FlowProcessor
             {
                 mGoingForward = false;
                 mNextState = previousState;
-                mStateHistoryPointer--;
+                if (mStateHistoryPointer > 0)
+                {
+                    mStateHistoryPointer--;
+                }
             }
             else if (event_Renamed >= 0)
             {
