@@ -46,11 +46,11 @@ namespace pritaLix.Tests
                 OpenGL.glColor4f(0, 0, 0, 1);
                 OpenGL.glClear(0x4000 | 0x100);
 
-                // 3D: camera looking down -z, shifting the view 1 to the right, 90 degrees high, 1.5 wide
+                // 3D: camera 1 to the left looking down -z, so the view shifts 1 to the right, 90 degrees high, 1.5 wide
                 CYLENIXSceneManager scene = new CYLENIXSceneManager();
                 scene.init(4);
                 scene.Camera.setPerspectiveProjection(90, 1.5f, 1, 100);
-                scene.Camera.setCameraLookAt(1, 0, 0, 0, 0, -1, 0, 1, 0);
+                scene.Camera.setCameraLookAt(-1, 0, 0, 0, 0, -1, 0, 1, 0);
                 CYLENIXMesh square = new CYLENIXMesh();
                 float[] corners = { -1, -1, 0, 1, -1, 0, 1, 1, 0, -1, -1, 0, 1, 1, 0, -1, 1, 0 };
                 square.createFromArrays(corners, null, null, 6);

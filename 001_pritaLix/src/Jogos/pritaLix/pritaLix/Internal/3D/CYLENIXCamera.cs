@@ -110,8 +110,8 @@ namespace Engine3D
 			mCameraTransform[10] = -a_lookZ;
 			mCameraTransform[11] = 0;
 
-			mCameraTransform[12] = a_posX * lrX + a_posY * lrY + a_posZ * lrZ;
-			mCameraTransform[13] = a_posX * a_upX + a_posY * a_upY + a_posZ * a_upZ;
+			mCameraTransform[12] = -(a_posX * lrX + a_posY * lrY + a_posZ * lrZ);
+			mCameraTransform[13] = -(a_posX * a_upX + a_posY * a_upY + a_posZ * a_upZ);
 			mCameraTransform[14] = a_posX * a_lookX + a_posY * a_lookY + a_posZ * a_lookZ;
 			mCameraTransform[15] = 1;
 		}
