@@ -141,6 +141,8 @@ public class MenusTextField : MenusComponent {
                             }
                         }
                     }
+                    if (linePointer <= textPointer)
+                        linePointer = textPointer + 1;
                 }
                 if (drawText)
                 {

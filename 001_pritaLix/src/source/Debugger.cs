@@ -275,6 +275,8 @@ private static String[] splitString(String text, Font font, int maxWidth)
 			else 
 			{
 				pos--;
+				if (pos <= prevPos)
+					pos = prevPos + 1;
 			}		
 			
 			//substring extracts

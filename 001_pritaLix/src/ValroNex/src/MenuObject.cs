@@ -2250,6 +2250,8 @@ public partial class MenuObject : IMenu {
 								}
 							}
 						}
+						if (subStrEndIndex <= startIndex)
+							subStrEndIndex = startIndex + 1;
 					}
 				}
 				strings.addElement(text.Substring(startIndex, subStrEndIndex - startIndex));
