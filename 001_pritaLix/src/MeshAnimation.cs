@@ -173,6 +173,10 @@ public class MeshAnimation
         m_auxQuatY *= quatLength;
         m_auxQuatZ *= quatLength;
         
+        if (cosa < 0)
+        {
+            alpha *= -1.0f;
+        }
         m_auxScaleX = oneMinusAlpha * anim[idx0 + 7] + alpha * anim[idx1 + 7];
         m_auxScaleY = oneMinusAlpha * anim[idx0 + 8] + alpha * anim[idx1 + 8];
         m_auxScaleZ = oneMinusAlpha * anim[idx0 + 9] + alpha * anim[idx1 + 9];
