@@ -68,8 +68,8 @@ public class SpriteObject
 	            int nbSets = data[offset++];
 	            offset += nbSets * 5; // skip the blocks
 	            int nbBlocks = data[offset++];
-	            int left = int.MinValue;
-	            int right = int.MaxValue;
+	            int left = int.MaxValue;
+	            int right = int.MinValue;
 				
 	            if (nbBlocks == 0)
 	                return 0;
@@ -86,13 +86,28 @@ public class SpriteObject
 	                    int imageIndex = data[offset++];
 	                    int x2 = x + iWrapper.getImageWidth(imageIndex);
 					
-	                    if (x > left)
+	                    if (x < left)
 	                        left = x;
-	                    if (x2 < right)
+	                    if (x2 > right)
 	                        right = x2;
+	                }
+	                else
+	                {
+	                    offset += 2;
+	                    if (type == 6)
+	                    {
+	                        int size = data[offset++];
+	                        offset += size << 1;
+	                    }
+	                    else
+	                    {
+	                        offset += 4;
+	                    }
 	                }
 	            }
 	
+	            if (right < left)
+	                return 0;
 	            return (right - left);
 	        }
 	    }
@@ -380,7 +395,7 @@ public class SpriteObject
 		    int nextAlpha = data[VelronoUtilities.FRAME_ALPHA + nextFrame * 3];
 		    int totalTime = data[VelronoUtilities.FRAME_DELAY + mCurrentFrameIndex * 3];
 			
-		    alpha = (nextAlpha * mElapsedTime + alpha * (totalTime - mElapsedTime)) / totalTime;
+		    alpha = (nextAlpha * offset + alpha * (totalTime - offset)) / totalTime;
 		    return alpha;
 		}
 
