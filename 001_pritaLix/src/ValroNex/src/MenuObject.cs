@@ -1695,7 +1695,7 @@ public partial class MenuObject : IMenu {
 				mSelectedItemUpdateTimer = LINE_VISIBLE_TIME;
 			}
 			
-			if (mScrollingAreaHeight > mItemAreaHeight) {
+			if (mScreenType == SCREEN_TYPE_SELECTION && mScrollingAreaHeight > mItemAreaHeight) {
 				int currentOffsetLine = mVerticalScrollingOffset / mSelectionItemHeight;
 				int lineCount = mScrollingAreaHeight / mSelectionItemHeight;
 				int currentLine = mItemBounds[(value << 2) + BOUNDS_Y] / mSelectionItemHeight;
