@@ -1218,7 +1218,7 @@ private static bool intersectsHorizontal(int x1, int y1, int x2, int y2, int z1,
 					smTile2ShowingDuration = dis.readShort();
 					
 					int numRotatingTiles = dis.read();
-					for (k = 0; k < numRotatingTiles; ++k) {
+					for (int r = 0; r < numRotatingTiles; ++r) {
 						int patternId = dis.read();
 						int tileId = dis.readShort();
 						
