@@ -1487,7 +1487,7 @@ public class VisualEngine
         {
             float startZ = z;
             float endZ = getWorldZIn3D(8100) - 3700f;
-            z = (endZ - startZ) * GameEngine.smTransitionTimer / SCALE_FACTOR_3D;
+            z += (endZ - startZ) * GameEngine.smTransitionTimer / SCALE_FACTOR_3D;
             shadowZ = z;
         }
         else if (GameEngine.smMinigameState == 15)
@@ -1579,7 +1579,7 @@ public class VisualEngine
             {
                 float startZ = getWorldZIn3D(GameEngine.smPaddle[1][5]);
                 float endZ = getWorldZIn3D(8640) - 3700f;
-                z = (endZ - startZ) * GameEngine.smTransitionTimer / SCALE_FACTOR_3D;
+                z += (endZ - startZ) * GameEngine.smTransitionTimer / SCALE_FACTOR_3D;
                 turn = 0.5f - 0.5f * GameEngine.smTransitionTimer / SCALE_FACTOR_3D;
             }
         }
