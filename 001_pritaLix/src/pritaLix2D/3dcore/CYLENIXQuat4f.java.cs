@@ -276,6 +276,7 @@ namespace Engine3D {
                 this.x = sa * q0.x + sb * x;
                 this.y = sa * q0.y + sb * y;
                 this.z = sa * q0.z + sb * z;
+                this.w = sa * q0.w + sb * w;
             }
         }
 
