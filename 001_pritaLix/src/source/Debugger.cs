@@ -80,6 +80,10 @@ public static void doDraw(Graphics a_graphics)
 {
 	long currentTime = ((System.DateTime.Now.Ticks - 621355968000000000L) / 10000);
 	Font prevFont = a_graphics.getFont();
+	if (sm_font == null)
+	{
+		sm_font = prevFont;
+	}
 	a_graphics.setFont(sm_font);
 	int lineHeight = sm_font.getHeight() + 3;
 
