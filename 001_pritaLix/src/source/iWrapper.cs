@@ -462,7 +462,7 @@ public class iWrapper
     {
         String textureFileName = "res/" + TEXTURE_PREFIX + imageIndex + ".png";
         
-        if (imageTextures[imageIndex] != null) return;
+        if (imageTextures[imageIndex] != null && imageTextures[imageIndex].texId != 0) return;
         
         imageTextures[imageIndex] = new TextureInfo();
         int[] textureids = new int[1];
