@@ -258,6 +258,11 @@ public class VelronoUtilities
             int scale = 120;
             int newWidth = (width * scale / 100);
             int newHeight = (height * scale / 100);
+            if (smBufferImage != null)
+            {
+                newWidth = Math.Max(newWidth, smBufferImage.getWidth());
+                newHeight = Math.Max(newHeight, smBufferImage.getHeight());
+            }
             smBufferImage = Image.createImage(newWidth, newHeight);
             smBufferGraphics = smBufferImage.getGraphics();
             smBuffer = new int[newWidth * newHeight];
@@ -388,7 +393,6 @@ public class VelronoUtilities
             smImages = new evdelix.java.util.Vector(INITIAL_SIZE, INITIAL_SIZE);
             smImageReferences = new short[INITIAL_SIZE];
             smImageIDs = new int[INITIAL_SIZE];
-            USE_REALTIME_TRANSFORMATIONS = USE_MIDP2_TRANSFORMATIONS || USE_NOKIAUI_TRANSFORMATIONS;
             PALETTE_ID_MASK = (1 << SCALING_BIT) - 1;
             FRAME_POINTER_MASK = FRAME_POINTER_REFERENCE_BIT - 1;
             FRAME_POINTER = FRAME_POINTER_START;
@@ -397,6 +401,7 @@ public class VelronoUtilities
             EMPTY_ANIMATION = new short[] { 0, 0, 0, 0, 1, 7, 32767, 0, 0 };
             USE_NOKIAUI_TRANSFORMATIONS = false;
             USE_MIDP2_TRANSFORMATIONS = true;
+            USE_REALTIME_TRANSFORMATIONS = USE_MIDP2_TRANSFORMATIONS || USE_NOKIAUI_TRANSFORMATIONS;
             USE_REALTIME_TRANSFORMATIONS_FOR_ALPHA_IMAGES = true;
         }
     }
@@ -786,6 +791,10 @@ public class VelronoUtilities
                 frameStart = anim[FRAME_POINTER + ptr * FRAME_PARAM_COUNT] | FRAME_POINTER_REFERENCE_BIT;
             }
             anim[FRAME_POINTER + i * FRAME_PARAM_COUNT] = (short)frameStart;
+        }
+        if (usesAlpha)
+        {
+            checkAlphaBufferSize(anim[WIDTH], anim[HEIGHT]);
         }
         return anim;
     }
