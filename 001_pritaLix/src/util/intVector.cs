@@ -51,7 +51,7 @@ namespace iPhoneUtil.util
 
         public virtual void add(int number)
         {
-            if (this.mSize == this.mContents.Length - 1)
+            if (this.mSize >= this.mContents.Length - 1)
             {
                 this.increaseSize();
             }
