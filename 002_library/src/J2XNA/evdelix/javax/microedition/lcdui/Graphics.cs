@@ -189,7 +189,7 @@ namespace evdelix.javax.microedition.lcdui {
 			m_fullClip = new Rectangle(0,0,m_texture.Width,m_texture.Height);
 		}
 
-		private float[] _angles = { 0f, (float)Math.PI, 0f, (float)Math.PI, (float)(Math.PI * 1.5), (float)(Math.PI * 0.5), (float)(Math.PI * 1.5), (float)(Math.PI * 0.5) };
+		private float[] _angles = { 0f, 0f, (float)Math.PI, (float)Math.PI, (float)(Math.PI * 1.5), (float)(Math.PI * 0.5), (float)(Math.PI * 1.5), (float)(Math.PI * 0.5) };
 		private SpriteEffects[] _effects = { SpriteEffects.None, SpriteEffects.FlipVertically, SpriteEffects.FlipVertically, SpriteEffects.None, SpriteEffects.FlipVertically, SpriteEffects.None, SpriteEffects.None, SpriteEffects.FlipVertically };
 		
 		/// <summary>
