@@ -31,6 +31,7 @@ namespace evdelix.javax.microedition.lcdui {
 		}
 
 		public void clear() {
+			invert = null;
 			if (stack.Count > 0) stack.Clear();
 		}
 
