@@ -114,7 +114,7 @@ namespace evdelix.javax.microedition.rms {
 						store.DeleteFile(fileName);
 					}
 				}
-				this.fileIO = new IsolatedStorageFileStream(fileName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, store);
+				this.fileIO = new IsolatedStorageFileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, store);
 			}
 			catch
 			{
