@@ -154,7 +154,15 @@ namespace evdelix.javax.microedition.lcdui
 
             this.m_isMutable = false; // Images created with this constructor are immutable
 
-            this.m_texture.SetData<int>(rgb);
+            int[] data = new int[rgb.Length];
+            for (int i = 0; i < rgb.Length; i++)
+            {
+                int p = rgb[i];
+                if (!processAlpha)
+                    p |= unchecked((int)0xFF000000);
+                data[i] = (p & unchecked((int)0xFF00FF00)) | ((p >> 16) & 0xFF) | ((p & 0xFF) << 16);
+            }
+            this.m_texture.SetData<int>(data);
         }
 
         internal Image(sbyte[] imageData, int imageOffset, int imageLength)
@@ -176,6 +184,16 @@ namespace evdelix.javax.microedition.lcdui
         public Image(Image source)
         {
             this.source = source;
+
+            int w = source.getWidth();
+            int h = source.getHeight();
+            var txr = new Texture2D(Core.m_graphicsDevice, w, h, false, SurfaceFormat.Color);
+            Color[] data = new Color[w * h];
+            source.m_texture.GetData<Color>(data);
+            txr.SetData<Color>(data);
+            this.m_texture = Graphics.makeNewRenderFromTexture(txr);
+
+            this.m_isMutable = false; // Images created with this constructor are immutable
         }
 
         public Graphics getGraphics()
@@ -238,6 +256,11 @@ namespace evdelix.javax.microedition.lcdui
             for (int ii = 0; ii < height; ii++)
             {
                 m_texture.GetData<int>(0, primo, rgbData, startByte, width);
+                for (int i = startByte; i < startByte + width; i++)
+                {
+                    int p = rgbData[i];
+                    rgbData[i] = (p & unchecked((int)0xFF00FF00)) | ((p >> 16) & 0xFF) | ((p & 0xFF) << 16);
+                }
                 primo.Y = primo.Y + 1;
                 startByte += scanlength;
             }
