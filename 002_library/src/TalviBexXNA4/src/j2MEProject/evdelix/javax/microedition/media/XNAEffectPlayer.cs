@@ -45,7 +45,6 @@ namespace evdelix.javax.microedition.media
                 try
                 {
                     m_locators[m_currentPlayer] = null;
-                    m_players[m_currentPlayer].Dispose();
                 }
                 catch (Exception)
                 {
@@ -115,7 +114,7 @@ namespace evdelix.javax.microedition.media
             {
                 if (m_player == m_players[i])
                 {
-                    m_players[i].Dispose();
+                    m_locators[i] = null;
                     m_players[i] = null;
                     m_player = null;
 
