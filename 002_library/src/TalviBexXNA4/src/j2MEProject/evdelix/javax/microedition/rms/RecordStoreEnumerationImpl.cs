@@ -32,6 +32,7 @@ namespace evdelix.javax.microedition.rms
             this.filter = filter;
             this.comparator = comparator;
 
+            rebuild();
             reset();
 
             this.keepUpdated(keepUpdated);
