@@ -32,6 +32,8 @@ namespace evdelix.java.io
 				lock (this) {
 					byte[] byteArray = SupportClass.convertSByteToByte(buf);
 					tr = m_Stream.Read(byteArray, offset, length);
+					if (tr == 0 && length > 0)
+						tr = -1;
 					
 		    		SupportClass.convertByteToSByte(byteArray,buf);
 				}
@@ -42,7 +44,8 @@ namespace evdelix.java.io
 		    {
 				long tr;
 				lock (this) {
-				tr = m_Stream.Seek(count, System.IO.SeekOrigin.Current);
+				tr = Math.Min(count, m_Stream.Length - m_Stream.Position);
+				m_Stream.Seek(tr, System.IO.SeekOrigin.Current);
 				}
 				return tr;
 		    }
@@ -63,7 +66,10 @@ namespace evdelix.java.io
 
 		    public override void mark(int readAheadLimit)
                 {
-                    m_mark = readAheadLimit;
+                    lock (this)
+                    {
+                        m_mark = (int)m_Stream.Position;
+                    }
                 }
                     public override void reset()
                     {
