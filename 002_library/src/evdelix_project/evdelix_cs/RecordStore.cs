@@ -73,7 +73,7 @@ namespace evdelix.javax.microedition.rms
 	    /**
 	     * Persistent storage facility.
 	     */
-	    private static FileRecordStore ds;
+	    private FileRecordStore ds;
 
 	    /**
 	     * Creates the recordstore.
@@ -258,7 +258,7 @@ namespace evdelix.javax.microedition.rms
 
 		short numRecords = (short) getNumRecords();
 
-		if (numRecords <= 0) {
+		if (numRecords <= 0 && records.Count == 0) {
 		    return;
 		}
 
@@ -444,8 +444,8 @@ namespace evdelix.javax.microedition.rms
 			    modified();
 
 			    _addRecord(records.Count + 1, rec);
-			    invokeAddRecord(records.Count);
-			    _recId = records.Count;
+			    _recId = records.Count - 1 + firstRecID;
+			    invokeAddRecord(_recId);
 		    }
 		    return _recId;
 	    }
@@ -594,8 +594,8 @@ namespace evdelix.javax.microedition.rms
 				    }
 			    }
 			
-			    ds = getDS(recordStoreName, false);
-			    ds.delete();
+			    FileRecordStore _ds = getDS(recordStoreName, false);
+			    _ds.delete();
 		    }
 	    }
 
@@ -686,6 +686,7 @@ namespace evdelix.javax.microedition.rms
 			    checkOpen();
 			
 			    sbyte[] rec = getRecord(recordId);
+			    if (rec == null) rec = new sbyte[0];
 			    Array.Copy(rec, 0, buffer, offset, rec.Length);
 			    _bytes = rec.Length;
 		    }
