@@ -1,844 +1,1174 @@
-public partial class GameEngine {
-    public static void initPowerUps(int a_powerUp) {
-        bool stored;
-        int slot, ball;
-        if (powerupGetsStored(a_powerUp) && !isPowerupCollected(a_powerUp)) {
-            stored = false;
-            for (slot = 0; slot < 4; slot++) {
-                if (smPowerupsForActivation[slot] == -1) {
-                    smPowerupsForActivation[slot] = a_powerUp;
-                    smPowerupsActivationTimer[slot] = 0;
-                    if (a_powerUp == 12) {
-                        for (ball = 0; ball < 3; ball++) {
-                            if (smBalls[ball][1] != 0) {
-                                smHasGrenade[ball] = true;
-                                break;
-                            }
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework.Audio;
+
+public partial class GameEngine
+{
+	
+	
+    public  static Boolean LeftArrowPressed
+    {
+        get { 
+            return iWrapper.isPointerPressedIn(0, smScreenHeight - 85 - ARROW_Y_OFFSET, 85, 85);
+        }
+    }
+    public  static Boolean RightArrowPressed
+    {
+        get {
+            return iWrapper.isPointerPressedIn(smScreenWidth - 85, smScreenHeight - 85 - ARROW_Y_OFFSET, 85, 85);
+        }
+    }
+
+    public  static Boolean DragAreaPressed
+    {
+        get
+        {
+			Boolean ret =  iWrapper.isPointerPressedIn(0, smScreenHeight - ARROW_Y_OFFSET + 15, smScreenWidth, 95);
+			return ret;
+        }
+    }
+	
+	
+
+    #region Input Handling Properties
+		
+	///<summary>The value of the Powerups currently stored to use in the level.</summary>
+	private static int NumberOfStoredPowerups
+	{
+		get
+		{
+			int numberOfPowerups = 0;
+			for(int i = 0; i < 4; ++i)
+			{
+				if(smPowerupsForActivation[i] != -1)
+				{
+					++numberOfPowerups;
+				}
+			}
+			
+			return numberOfPowerups;
+		}
+	}
+	
+	///<summary>The ball currently in play</summary>
+	public static int ActiveBall
+	{
+		get
+		{
+			int ballInd;
+			int activeIndex = 0;
+			for (ballInd = 0; ballInd < 3; ++ballInd)
+			{
+				if (smBalls[ballInd][1] != 0)
+				{
+					activeIndex = ballInd;
+					break;
+				}
+			}
+			return activeIndex;
+		}
+	}
+	
+	public static int TutorialTextBox
+    {
+        set
+		{
+			//If the tutorial has already been shown, or
+			//the tutorial is already in the QUEUE, then don't add it
+			if(smTutorialDone[value] == false && smTutorialAdded[value] == false)
+			{
+				//Add the tutorial to the Queue
+				smTextBoxesQueue.add(value);
+				
+				//Mark this tutorial as added to the queue
+				smTutorialAdded[value] = true;
+				
+				//Save out right now so if the player shuts off their phone it saves in real-time their progress through the tutorial
+				Game.saveGame();
+			}
+		}
+    }//end property TutorialTextBox
+	
+	public static int AchievementTextBox
+	{
+		set
+		{
+			smTextBoxesQueue.add(6 + value);
+		}
+	}//end property AchievementTextBox
+	
+	
+    public static int TextBox
+    {
+        set
+        {
+			//Figure out if this is a tutorial or an achievement
+			if(value < 6)
+			{
+	            //The first 6 slots are the tutorial TIDs.
+				smTextBoxText.Text = Toolkit.getText(TUTORIAL_TIDS[value]);
+				smTextBoxTouchHereText.Text = Toolkit.getText(145); //Press here
+				
+				//move the Text-Box to accomodate the length of the text
+				smTextBox.setHeight(smTextBoxText.getHeight() + 50);//50 pixels for the Text Message to fit nicely
+				
+				//actual height, part of the controlled object registering touch input
+				smTextBoxTouchHereText.Y = smTextBox.getHeight();
+			}
+			else
+			{
+				//The rest (starting at 6) are Achievements
+				value -= 6;
+				String textStr = Toolkit.getText(379) + " \\n";
+				textStr += Achievements.getAchievementName(value);
+				
+				smTextBoxText.Text = textStr;
+				
+				smTextBoxTouchHereText.Text = "";
+				smTextBox.setHeight(smTextBoxText.getHeight());
+			}
+			
+			smTextBox.open();
+        }
+    }//end property TextBox
+
+    #endregion //Input Handling Properties
+	
+    public static int Random {get { return Math.Abs(smRand.nextInt()); }}
+	
+	/// <summary>The current tutorial. Returns -1 if a tutorial is not being shown.</summary>
+	public static int CurrentTutorial
+	{
+		get
+		{
+			if (smTextBox.State != 1)
+			{
+                return -1;
+			}
+            return smCurrentTutorial;
+		}
+	}
+	
+	public static void resetStatistics()
+	{
+		sm_powerUpsAcquired = 0;
+		sm_basicBricksDestroyed = 0;
+		sm_rockBricksDestroyed = 0;
+		sm_metalBricksDestroyed = 0;
+		sm_unbreakableBricksDestroyed = 0;
+		sm_paddlesLost = 0;
+		sm_bossesDestroyed = 0;
+		sm_timesNuked = 0;
+		sm_bonusLevelsPlayed = 0;
+		sm_bonusLevelsCompleted = 0;
+        sm_bossLevelsPlayed = 0;
+		sm_classicModeLevelsPlayed=0;
+	    sm_classicModeTimesPlayed = 0;
+		sm_extraPaddles=0;
+    }
+
+    public static void reset(int aScreenWidth,int aScreenHeight)
+	{
+        smScreenWidth = aScreenWidth;
+        smScreenHeight = aScreenHeight;
+        smIsGameOver = false;
+        smIsTowerSegmentAccomplished = false;
+        sm_segmentCompleted = false;
+        sm250msTickCounter = 0;
+        smMinigameState = 1;
+        
+        smCurrentMultiplier = 1;
+        smCurrentMultiplierColor = -1;
+
+        smPressDeactivationTimer = 0;
+		
+        resetKeys();
+    }
+	
+	public static void resetGame()
+	{
+		smMinigameState = 1;
+		smLives = 5;
+        smPoints = 0;
+		smCurrentBrokenBricks = 0;
+        smTowerBaseHeight = 0;
+        smStartPoints = 0;
+		
+		smTime = 0;
+		smMenuPauseTimer = 0;
+	}
+
+    public static void init()
+	{
+        smScreenWidth = Toolkit.ScreenWidth;
+        smScreenHeight=Toolkit.ScreenHeight;
+		
+        initMathematics();
+        initMinigame();
+        initTextBox();
+
+        Generator.init();
+    }
+
+    public static void addPoints(int addedPoints)
+	{
+        smStartPoints = smPoints;
+        smPointTimer = 0;
+
+        smPoints += addedPoints;
+        
+        //The player is capped at this. Though every Point-earning device in the game should cap the player themselves,
+            // having it in two places will be safer than in one place.
+        smPoints = Math.Min(smPoints, 999999999);
+    }
+
+    public static int logicUpdate(int a_deltaTime)
+	{
+        smTextBox.update(a_deltaTime);
+
+        if (smTextBox.State == 1 && isModalTutorial(smCurrentTutorial))
+		{
+            updateTutorial(a_deltaTime);
+            return smNextAction;
+		}
+
+        if (smTextBox.State != 3)
+		{
+			smMenuPauseTimer = 0;
+		}
+		
+		Boolean currLeft = LeftArrowPressed;
+		Boolean currRight = RightArrowPressed;
+		
+		POINTER_LEFT |= currLeft;
+		POINTER_RIGHT |= currRight;
+		
+		smSideArrowTimer += a_deltaTime;
+		smDragArrowTimer += a_deltaTime;
+		
+		if(currLeft || currRight)
+		{
+            smSideArrowTimer = 0;
+            smCameraFarView = false;
+            smPressFromDrag = false;
+		}
+		else if(DragAreaPressed)
+		{
+            smPressFromDrag = true;
+			smPressDeactivationTimer = 4;
+			smDragArrowTimer = 0;
+            smCameraFarView = true;
+		}
+		else
+		{
+			smSideArrowTimer = 0;
+            smCameraFarView = false;
+            smPressFromDrag = false;
+			smPressDeactivationTimer = 0;
+		}
+		
+        updateGameState();
+		
+		smMenuPauseTimer = Math.Max(0,(smMenuPauseTimer - a_deltaTime));
+		
+        smPointTimer += a_deltaTime;
+        smIdlePowerUpTimer += a_deltaTime;
+        smTimeSinceLastDeath += a_deltaTime;
+        if (smMenuPauseTimer <= 0)
+		{
+            sm_playTime += a_deltaTime;
+            if (sm_currentGameMode == 3)
+			{
+                sm_timeAttackTimer += a_deltaTime;
+            }
+			
+            if (smLayersMetadata[smSOI][2] == 0)
+			{
+                //make sure a freebie powerup doesn't spawn in bonus levels
+                smIdlePowerUpTimer = 0;
+            }
+            //freebie powerups:
+            if (smIdlePowerUpTimer > 8000 && POWERUP_AVAILABLE[4])
+			{
+                smIdlePowerUpTimer = 0;
+                addPowerUpBox(playfieldToWorld(smSOI, 3600, true), playfieldToWorld(smSOI, 540, false), 4);
+            }
+            if (smPointTimer < 500)
+			{
+                smDisplayedPoints = smStartPoints + (smPoints - smStartPoints) * smPointTimer / 500;
+			}
+            else
+			{
+                smDisplayedPoints = smPoints;
+			}
+
+            update250msTimer(a_deltaTime);
+            update(a_deltaTime);
+            VisualEngine.logicUpdate(a_deltaTime);
+
+            if (smIsTowerSegmentAccomplished)
+            {
+                bool storePowerups = true;
+                bool resetMultiplier = false;
+                bool resetDurations = sm_currentGameMode == 1 || sm_currentGameMode == 2;
+                handlePowerUpClear(storePowerups,resetMultiplier, resetDurations);
+
+                if (sm_currentGameMode == 1 || sm_currentGameMode == 3)
+				{
+                    smTowerBaseHeight += 5;
+                    smSOI = 0;
+                    if (sm_currentGameMode == 1)
+					{
+                        if (Statics.FREE_IPHONE_VERSION)
+                        {
+                            sm_ultimateModeLives = 0;
+                            smIsGameOver = true;
+                            smNextAction = 5;
+                            iWrapper.sendFlurryEvent(OBJ_BIG_BALL);
+                        }
+                        else
+                        {
+                            sm_ultimateModeTowerBaseHeight = smTowerBaseHeight;
+                            sm_segmentCompleted = true;
+                            smNextAction = 5;
                         }
                     }
-                    stored = true;
+                    else
+                    {
+                        smIsTowerSegmentAccomplished = false;
+                    }
+                }
+                else
+                {
+                    sm_currentLevel++;
+                    sm_classicModeLevelsPlayed++;
+                    addPoints(1000);
+
+                    if (sm_currentLevel < NUM_OF_CLASSIC_MODE_LEVELS - 1)
+                    {
+                        changeGameState(1);
+                    }
+                    else if (sm_currentLevel == NUM_OF_CLASSIC_MODE_LEVELS - 1)
+                    {
+                        if (Statics.FREE_IPHONE_VERSION)
+                        {
+                            Game.sm_numOfContinues = 0;
+                            smNextAction = 5;
+                            iWrapper.sendFlurryEvent(25);
+                        }
+                        else
+                        {
+                            smNextAction = 6;
+                        }
+                        changeGameState(1);
+                    }
+                    else if (sm_currentLevel == NUM_OF_CLASSIC_MODE_LEVELS)
+                    {
+                        smNextAction = 7;
+                        Game.sm_numOfContinues = 0;
+                    }
+                }
+            }
+
+            if (smIsGameOver)
+            {
+                bool storePowerups = true;
+                bool resetMultiplier = false;
+                bool resetDurations = true;
+                handlePowerUpClear(storePowerups, resetMultiplier, resetDurations);
+
+                sm_segmentCompleted = false;
+                if (sm_currentGameMode == 1)
+				{
+                    sm_lastFailedLevel = smTowerBaseHeight;
+				}
+                smNextAction = 5;
+            }
+
+            KEY_ACTION_PRESSED = false;
+
+            for (int i = 0; i < 4; i++)
+			{
+                smActivatePowerUp[i] = false;
+			}
+        }
+		
+		POINTER_LEFT = false;
+		POINTER_RIGHT = false;
+		
+		smPressDeactivationTimer--;
+		if(smPressDeactivationTimer <= 0)
+		{
+            smPressFromDrag = false;
+		}
+
+        return smNextAction;
+    }//end method logicUpdate
+
+    private static void update250msTimer(int a_deltaTime)
+	{
+        sm250msTickCounter += a_deltaTime;
+        if (sm250msTickCounter >= 250)
+        {
+            sm250msTickCounter -= 250;
+            sm250msTick = true;
+        }
+        else
+        {
+            sm250msTick = false;
+        }
+    }//end method update250msTimer
+
+
+    public static void keyEventOccurred(int keyCode, int eventType)
+    {
+        if (smTextBox.State == 1 && isModalTutorial(smCurrentTutorial))
+		{
+            smCloseTutorial = true;
+            return;
+        }
+
+        int gameKeyCode = Toolkit.getToolkitGameAction(keyCode);
+		
+        if (eventType == 0)
+		{
+			if(smMenuPauseTimer <= 0)
+			{
+				switch (gameKeyCode)
+				{
+					case 52:
+						KEY_LEFT = true;
+						smLastKeyPressed = LAST_KEY_PRESSED_LEFT;
+						
+						playSoundFx(ResourceIDs_Fields.RID_SND_HUD_CLICK);
+						
+						break;
+					case 54:
+						KEY_RIGHT = true;
+						smLastKeyPressed = LAST_KEY_PRESSED_RIGHT;
+						
+						playSoundFx(ResourceIDs_Fields.RID_SND_HUD_CLICK);
+						
+						break;
+					case 53:
+						KEY_ACTION_PRESSED = true;
+						break;
+				}
+				switch (keyCode)
+				{
+					case '1':
+						//complete the current segment when cheats are enabled
+						if (Game.smCheatsEnabled && sm_currentGameMode == 2)
+						{
+							smMinigameState=8;
+						}
+						break;
+					case '7':
+						if (Game.smCheatsEnabled)
+						{
+							do
+							{
+								smCheatPowerup++;
+								if (smCheatPowerup >= POWERUP_AVAILABLE.Length)
+								{
+									smCheatPowerup = 0;
+								}
+							} while (POWERUP_AVAILABLE[smCheatPowerup] == false || smCheatPowerup == OBJ_EMPTY );
+							VisualEngine.setupInfo(smCheatPowerup);
+						}
+						break;
+					case '9':
+						if (Game.smCheatsEnabled)
+						{
+							addPowerUpBox(playfieldToWorld(smSOI, 240 * 15, true), playfieldToWorld(smSOI, 36 * 15, false), smCheatPowerup);
+						}
+						break;
+						
+				}
+			}
+		}
+        else if (eventType == 1)
+		{
+			smLastKeyPressed = LAST_KEY_PRESSED_NONE;
+			
+            switch (gameKeyCode)
+			{
+                case 52:
+                    KEY_LEFT = false;
                     break;
-                }
+                case 54:
+                    KEY_RIGHT = false;
+                    break;
             }
-            if (!stored) {
-                return;
-            }
+        }//end event type if
+    }//end method keyEventOccurred
+
+    public static void resetKeys()
+	{
+        KEY_LEFT = false;
+        KEY_RIGHT = false;
+		POINTER_LEFT = false;
+		POINTER_RIGHT = false;
+        KEY_ACTION_PRESSED = false;
+
+		smLastKeyPressed = LAST_KEY_PRESSED_NONE;
+        for (int i = 0; i < 4; i++)
+		{
+            smActivatePowerUp[i] = false;
+		}
+    }//end resetKeys method
+
+    public static void update(int a_deltaTime)
+	{
+        if (smMinigameState == 4 || smMinigameState == 11)
+		{
+            updateTutorial(a_deltaTime);
         }
-        int growth, step, shrink, ballIndex;
-        switch (a_powerUp) {
-        default:
-            return;
-        case 24:
-            smVisionTwistTimer = 8000;
-            smVisionTwistType = 1;
-            return;
-        case 25:
-            smNearVisionTimer = 8000;
-            return;
-        case 26:
-            smBigBallTimer = 10000;
-            return;
-        case 7:
-            smSmartBombState = 1;
-            return;
-        case 3:
-            smMagnetOn = true;
-            return;
-        case 10:
-            smUnstoppableTime = POWER_UP_UNSTOPPABLE_DURATION;
-            return;
-        case 14:
-            smMixTime = POWER_UP_MIX_DURATION;
-            return;
-        case 15:
-            smNxMultiplier = 2;
-            smNxTime = 10000;
-            return;
-        case 0:
-            smBallSpeedScaleFactor = 6;
-            return;
-        case 1:
-            smBallSpeedScaleFactor = 12;
-            return;
-        case 2:
-            spawnMultiball();
-            return;
-        case 16:
-            smNxMultiplier = 4;
-            smNxTime = 10000;
-            return;
-        case 17:
-            if (smBigPaddleCnt >= 4) {
-                return;
-            }
-            smBigPaddleCnt++;
-            smPaddleSizeChangeTime = 10000;
-            growth = (PADDLE_WIDTH + smBigPaddleCnt * PADDLE_WIDTH * 20 / JUMPING_LAND_TIME - smPaddle[0][14]) / 2;
-            step = 330;
-            smPaddle[0][4] -= growth;
-            smPaddle[0][14] = PADDLE_WIDTH + smBigPaddleCnt * PADDLE_WIDTH * 20 / JUMPING_LAND_TIME;
-            smPaddle[1][4] -= growth;
-            smPaddle[1][14] = smPaddle[0][14];
-            return;
-        case 18:
-            smPaddleSizeChangeTime = 10000;
-            shrink = (smPaddle[0][14] - POWER_UP_SMALL_PADDLE_WIDTH) / 2;
-            smPaddle[0][4] += shrink;
-            smPaddle[0][14] = POWER_UP_SMALL_PADDLE_WIDTH;
-            smPaddle[1][4] += shrink;
-            smPaddle[1][14] = POWER_UP_SMALL_PADDLE_WIDTH;
-            for (ballIndex = 0; ballIndex < 3; ballIndex++) {
-                if (smBalls[ballIndex][1] == 17 || smBalls[ballIndex][1] == 18) {
-                    if (smBalls[ballIndex][9] < 0) {
-                        smBalls[ballIndex][9] = 0;
-                    }
-                    if (smBalls[ballIndex][9] > POWER_UP_SMALL_PADDLE_WIDTH) {
-                        smBalls[ballIndex][9] = POWER_UP_SMALL_PADDLE_WIDTH;
-                    }
-                }
-            }
-            return;
-        case 19:
-            smLives++;
-            sm_extraPaddles++;
-            Achievements.checkAndAddAchievement(3);
-            return;
-        case 20:
-            smReverseTime = 10000;
-            return;
+        if (smMinigameState != 14 && smMinigameState != 15 && smMinigameState != 16 && smMinigameState != 17)
+		{
+			updatePlayfield(a_deltaTime);
         }
+        updateMinigame(a_deltaTime);
+        if (smMinigameState == 4 || smMinigameState == 14 || smMinigameState != 15 || smMinigameState != 16 || smMinigameState != 17 )
+		{
+            updateSoundTimers(a_deltaTime);
+        }
+        clearEventQueue();
+    }//end update method
+
+    public static void addEvent(int a_event, int a_arg0, int a_arg1)
+	{
+        if (smNumOfEvents >= 147)
+		{
+            clearEventQueue();
+        }
+        int eventTypeMask = a_event & 0xff;
+        switch (eventTypeMask)
+		{
+            case 10:
+                smEventQueue[smNumOfEvents++] = (a_event << OBJ_VISIONTWIST) | (a_event >> 8);
+                smEventQueue[smNumOfEvents++] = a_arg0;
+                smEventQueue[smNumOfEvents] = a_arg1;
+                break;
+            case 11:
+            case 12:
+            case 13:
+            case 15:
+            case 35:
+            case 40:
+            case 41:
+            case 42:
+            case 43:
+            case 44:
+                smEventQueue[smNumOfEvents] = (a_event << OBJ_VISIONTWIST) | ((a_arg0 & 0xff) << 16) | (a_arg1 & 0xffff);
+                break;
+            case 30:
+            case 31:
+            case 32:
+            case 33:
+            case 34:
+            case 37:
+            case 76:
+            case 77:
+            case 83:
+            case 84:
+            case 85:
+                smEventQueue[smNumOfEvents] = (a_event << OBJ_VISIONTWIST) | (a_arg1 & 0xff) << 16 | a_arg0 & 0xffff;
+                break;
+        }//end eventTypeMask switch
+        smNumOfEvents++;
+    }//end method addEvent
+
+
+    public static void clearEventQueue()
+	{
+        int event_, arg0=0 , arg1=0 ;
+        for (int i = 0; i < smNumOfEvents; i++)
+		{
+            event_ = smEventQueue[i] >> OBJ_VISIONTWIST;
+            switch (event_)
+			{
+                case 10:
+                    event_ |= smEventQueue[i++] << 8;
+                    arg0 = smEventQueue[i++];
+                    arg1 = smEventQueue[i];
+                    break;
+                case 11:
+                case 12:
+                case 13:
+                case 15:
+                case 35:
+                case 40:
+                case 41:
+                case 42:
+                case 43:
+                case 44:
+                    arg0 = (smEventQueue[i] >> 16) & 0xff;
+                    arg1 = smEventQueue[i] & 0xffff;
+                    break;
+                case 30:
+                case 31:
+                case 32:
+                case 33:
+                case 34:
+                case 37:
+                case 76:
+                case 77:
+                case 83:
+                case 84:
+                case 85:
+                    arg0 = smEventQueue[i] & 0xffff;
+                    arg1 = (smEventQueue[i] >> 16) & 0xff;
+                    break;
+            }//end event_ switch
+            VisualEngine.notify(event_, arg0, arg1);
+            triggerSoundFx(event_);
+		}//end for loop
+        smNumOfEvents = 0;
+    }//end clearEventQueue method
+
+
+
+    private static void initMinigame()
+	{
+        initPlayfield();
+    }//end method initMinigame
+
+    public static void startGame()
+	{
+        VisualEngine.changeEngineState(2);
+        handleStateStart();
+        VisualEngine.startNewGame();
+        handleStateNewTowerSegment();
+        handleStateReadyToPlay();
+        VisualEngine.setReadyToPlay();
+        VisualEngine.updateCamera(0);
+        VisualEngine.setCamera();
+		
+		resetTutorials();
     }
-    public static bool showPowerUpInBox(int pow) {
-        switch (pow) {
-        case 3:
-            return smMagnetOn;
-        case 7:
-            return smSmartBombState == 1;
-        case 10:
-            return smUnstoppableTime > 0;
-        case 20:
-            return smReverseTime > 0;
-        case 15:
-            return smNxMultiplier == 2 && smNxTime > 0;
-        case 16:
-            return smNxMultiplier == 4 && smNxTime > 0;
-        case 24:
-            return smVisionTwistTimer > 0;
-        case 25:
-            return smNearVisionTimer > 0;
-        case 26:
-            return smBigBallTimer > 0;
-        default:
-            return false;
+	
+	private static void resetTutorials()
+	{
+		smTextBox.reset();
+		
+		smTutorialBoxTimer = 0;
+		smCurrentTutorial = -1;
+		smCloseTutorial = false;
+	}
+
+    public static void updateMinigame(int a_deltaTime)
+    {
+        smStateTimeZero = (smStateTime == 0);
+        smStateTime = Math.Min(smStateTime + a_deltaTime, smStateDuration);
+
+        if (smMinigameState != smMinigameStateOld)
+		{
+            addEvent(EVENT_STATE_CHANGE_MINIGAME, smMinigameState, smStateDuration);
         }
-    }
-    public static int clearPowerUps(int a_powerUp, int a_powerUpIndex, bool a_afterDeath, bool a_bossLevel) {
-        int result = 0;
-        bool gunWasActive;
-        switch (a_powerUp) {
-        case 4:
-            resetLaser();
-            break;
-        case 5:
-            resetMine();
-            break;
-        case 3:
-            smMagnetOn = false;
-            break;
-        case 12:
-            smGrenadeState = 0;
-            smGrenadeTimer = 0;
-            break;
-        case 0:
-        case 1:
-            smBallSpeedScaleFactor = 8;
-            break;
-        case 17:
-        case 18:
-            resetPaddleWidth();
-            break;
-        case 10:
-            if (a_bossLevel) {
-                resetUnstoppable();
-            }
-            break;
-        case 7:
-            if (a_bossLevel) {
-                smSmartBombState = 0;
-            }
-            break;
-        case 14:
-            smMixTime = 0;
-            smMixStep = false;
-            break;
-        case 13:
-            gunWasActive = smGunActive;
-            resetGuns();
-            if (gunWasActive) {
-                smCurrentBullet = 35;
-            }
-            break;
-        case 11:
-            resetRocket();
-            break;
-        case 6:
-            resetNuke();
-            break;
-        case 24:
-            smVisionTwistTimer = 0;
-            break;
-        case 25:
-            smNearVisionTimer = 0;
-            break;
-        }
-        if (a_afterDeath) {
-            switch (a_powerUp) {
+        smMinigameStateOld = smMinigameState;
+
+        switch (smMinigameState)
+        {
+            case 1:
+                handleStateStart();
+                handleStateNewTowerSegment();
+                break;
+            case 2:
+                handleStateNewTowerSegment();
+                break;
+            case 3:
+                handleStateReadyToPlay();
+                break;
             case 4:
-                smLaserPowerUpTime = 0;
+                handleStatePlay(a_deltaTime);
+                break;
+            case 5:
+                handleStateChangePlayfield(a_deltaTime);
+                break;
+            case 11:
+                handleStatePlayfieldCleared();
+                break;
+            case 12:
+                updateNuke(a_deltaTime);
+                if (smStateTime == smStateDuration)
+				{
+                    smNukePulsatingTime = 0;
+                    smMinigameState = 11;
+                    smStateDuration = 1800;
+                    smStateTime = 0;
+                    smMinigameStateDeferred = 17;
+                    smStateDurationDeferred = 1000;
+                }
+                break;
+            case 14:
+            case 15:
+                smTransitionTimer += a_deltaTime;
+                for (int i = 0; i < 3; i++)
+				{
+                    int[] ball = smBalls[i];
+                    if (ball[1] != 0)
+					{
+                        int v = ball[6];
+                        ball[4] += (v * a_deltaTime) >> 10;
+                        checkTransitionCollisions(ball);
+                    }
+                }
+                if (smTransitionTimer > 1000)
+				{
+                    if (smMinigameState == 14)
+					{
+                        goToNextLevel();
+                    }
+                    else
+					{
+                        goToPreviousLevel();
+                    }
+                }
+                break;
+            case 17:
+                smTransitionTimer += a_deltaTime;
+                if (smTransitionTimer > 1000)
+				{
+                    bonusLevelGameOver();
+                }
+                break;
+            case 16:
+            {
+                smTransitionTimer += a_deltaTime;
+                if (smTransitionTimer > 1000)
+				{
+                    goToBonusLevel();
+                }
+                break;
+            }
+            case 8:
+                handleStateTowerSegmentAccomplished();
                 break;
             case 7:
-                smSmartBombState = 0;
+                handleStatePaddleLost();
                 break;
+            case 9:
+                handleStateGameOver();
+                break;
+        }
+
+    }//end updateMinigame method
+
+    private static void checkTransitionCollisions(int[] ball)
+	{
+        if (ball[4] - BALL_RADIUS < 0)
+		{
+            ball[4] = 196;
+            ball[6] = Math.Abs(ball[6]);
+        }
+        else if (ball[4] + BALL_RADIUS >= 7200)
+		{
+            ball[4] = 7004;
+            ball[6] = -Math.Abs(ball[6]);
+        }
+    }
+	
+	private static void handleStateStart()
+    {
+		switch(sm_currentGameMode)
+		{
+			case 2:
+				smNumOfPowerUpBoxes = 1;
+				break;
+			
+			case 1:
+				smNumOfPowerUpBoxes = 1;
+				break;
+			
+			case 3:
+				smNumOfPowerUpBoxes = 2;
+				break;
+		}
+		
+		if(sm_currentGameMode == 1)
+		{
+            sm_difficulty = DifficultyFromRating;
+			if(sm_highestTowerLevel < 0){sm_highestTowerLevel = 0;}
+		}
+        
+        setBallSpeed();
+
+        resetPowerUps();
+
+		smTimeBonusRatingTimer = 0;
+		smTimeBonusRatingIdleTimer = 0;
+        smClassicBossLevelStarted = false;
+
+        initObjects(0, true);
+
+		smMinigameStateDeferred = 4;
+		smStateDurationDeferred = 0;
+        smPlayfieldScrollingState = 0;
+		
+		switch (sm_difficulty)
+		{
+			case 1:
+				smTime = 400;
+				smTimeExtensionForCombos = 4;//after twice the combo size say secs for each extra (x2) block hit
+				smTimeExtensionComboThreshold = 3;//anything lower than this destruction combo count gives no extensions
+				smTimeExtensionForClearingLevel = EVENT_STATE_CHANGE_MINIGAME;
+				smTimePenaltyForLoosingPaddle = GUN_FIRING_PERIOD;
+				smTimeExtensionForGoingUp = EVENT_STATE_CHANGE_MINIGAME;
+				break;
+			case 2:
+				smTime = 400;
+				smTimeExtensionForCombos = 4;
+				smTimeExtensionComboThreshold = 3;
+				smTimeExtensionForClearingLevel = EVENT_STATE_CHANGE_MINIGAME;
+				smTimePenaltyForLoosingPaddle = GUN_FIRING_PERIOD;
+				smTimeExtensionForGoingUp = EVENT_STATE_CHANGE_MINIGAME;
+				break;
+			case 3:
+				smTime = 560;
+				smTimeExtensionForCombos = 4;
+				smTimeExtensionComboThreshold = 3;
+				smTimeExtensionForClearingLevel = GUN_FIRING_PERIOD;
+				smTimePenaltyForLoosingPaddle = 80;
+				smTimeExtensionForGoingUp = EVENT_STATE_CHANGE_MINIGAME;
+				break;
+			case 4:
+				smTime = 600;
+				smTimeExtensionForCombos = 4;
+				smTimeExtensionComboThreshold = 3;
+				smTimeExtensionForClearingLevel = GUN_FIRING_PERIOD;
+				smTimePenaltyForLoosingPaddle = JUMPING_LAND_TIME;
+				smTimeExtensionForGoingUp = EVENT_STATE_CHANGE_MINIGAME;
+				break;
+		}
+		
+		smTimeGained = 0;
+	}//end method handleStateStart
+
+    public static void changeGameState(int aGameState)
+	{
+        smNextGameState = aGameState;
+    }//end method changeGameState
+    private static void handleStateNewTowerSegment()
+    {
+        smIsGameOver = false;
+        smIsTowerSegmentAccomplished = false;
+        sm_segmentCompleted = false;
+        smPlayfieldReachedInTimeAttack = 0;
+        smCurrentTimeAttackPlayfield = 0;
+
+        if(sm_currentGameMode != 2)
+		{
+            initTower(5);
+            smTimeSinceLastDeath = 100000;
+            smDiedInLevel = false;
+            smDiedInSegment = false;
+        }
+        if (sm_currentGameMode == 1 && sm_highestTowerLevel < smTowerBaseHeight)
+		{
+            sm_highestTowerLevel = smTowerBaseHeight;
+        }
+        setPlayfield(0, false);
+        initObjects(0, true);
+        addEvent(30, 0, 0);
+        smMinigameState = 3;
+        smStateDuration = 0;
+        smStateTime = 0;
+    }
+	
+	public static int setCurrentMusic()
+	{
+		smSelectedIngameMusic = INGAME_MUSIC_RIDS[Math.Abs(smRand.nextInt()) % (INGAME_MUSIC_RIDS.Length)];
+		return smSelectedIngameMusic;
+	}
+
+    private static void handleStateReadyToPlay()
+	{
+        Achievements.checkAndAddAchievement(0);
+        Achievements.checkAndAddAchievement(10);
+
+        resetKeys();
+    	smBallSpeedScaleFactor = 8;
+        smPlayfieldScrollingState = 0;
+        setPlayfield(smSOI, false);
+        initObjects(smSOI, false);
+        smMinigameState = 4;
+        smStateDuration = 0;
+        addEvent(EVENT_CREATION_PADDLE, 0, 0);
+        if (smPlayfieldState == 2)
+		{
+            addSecondaryPaddle();
+        }
+        //restart game timer
+        resetGameTimer();
+    }//end handleStateReadyToPlay method
+
+    private static void handleStatePlay(int a_deltaTime)
+	{
+		//Boss timer
+        smBossTimer = Math.Max(0,smBossTimer - a_deltaTime);
+		
+		//Check to make sure no ball that the powerup is supposed to affect is out of play (bouncing off the screen, paddle-less)
+		Boolean balls_inPlay = true;
+		for (int i = 0; i < 3; ++i)
+		{
+			if(smBalls[i][1] == 18 ||
+				smBalls[i][1] == 17)
+			{
+				balls_inPlay = false;
+			}
+		}//end balls for loop
+		
+		//Only activate powerups that will not screw up currently in-play balls from continuing
+		int powerup_ind;
+		int power;
+        if (balls_inPlay)
+		{
+            for (powerup_ind = 0; powerup_ind < 4; ++powerup_ind)
+			{
+                if (smActivatePowerUp[powerup_ind])
+				{
+                    power = smPowerupsForActivation[powerup_ind];
+                    if (power >= 0)
+					{
+                        activatePowerUps(power, 0);
+                    }
+                }
+            }//end ealist powerups for loop
+        }//end balls in play excludes some powerups
+
+        //Box-Player collision
+		int box_ind;
+		for (box_ind = 0; box_ind < smNumOfPowerUpBoxes; ++box_ind)
+		{
+			if (smBoxes[box_ind][1] == 1 && intersects(smPaddle[0],smBoxes[box_ind]))
+			{
+				handlePaddleBoxCollision(0, box_ind);
+			}
+		}
+        
+        //Check for a tutorial message
+        if(NumberOfStoredPowerups >= 1) { TutorialTextBox = 3; }
+		
+		int ball_ind;
+		//Make sure balls are not in the middle of transitioning when collisions with paddles and tiles happen
+		
+			//Paddles
+		int paddle_ind;
+        for (ball_ind = 0; ball_ind < 3; ++ball_ind)
+		{
+            if (smBalls[ball_ind][1] != 0)
+			{
+                for (paddle_ind = 0; paddle_ind < 2; ++paddle_ind)
+				{
+                    if (smPaddle[paddle_ind][1] != 0 && smJumpTimer <= JUMPING_LAND_TIME && smBalls[ball_ind][1] != 17 && smBalls[ball_ind][1] != 18 && collides(smBalls[ball_ind], smPaddle[paddle_ind], a_deltaTime, false))
+					{
+                        handleBallPaddle(ball_ind, paddle_ind);
+                    }
+                }
+            }
+        }
+			
+			//Tiles
+		Boolean hitTileThisFrame = false;
+        for (int i = 0; i < 3; ++i)
+		{
+            if (smBalls[i][1] != 0 && smBalls[i][1] != 17 && collides(smBalls[i], null, a_deltaTime, true))
+			{
+				hitTileThisFrame = true;
+                handleBallTile(i);
+            }
+        }
+        
+        //Update Paddle(s)
+        for (paddle_ind = 0; paddle_ind < 2; ++paddle_ind)
+		{
+            int[] paddle = smPaddle[paddle_ind];
+            if (paddle[1] != 0)
+			{
+                updatePaddle(paddle, paddle_ind, a_deltaTime);
+            }
+            paddle[16] = -1;
+        }//end paddle update for loop
+
+        updateBallSpeed();
+
+        //Update Ball(s)
+        for (ball_ind = 0; ball_ind < 3; ++ball_ind)
+		{
+            int[] ball = smBalls[ball_ind];
+            if (ball[1] != 0)
+			{
+                int delta = a_deltaTime;
+                updateBall(ball, ball_ind, delta);
+            }
+            ball[16] = -1;
+        }//end ball update for loop
+
+        //Update Powerup Box(es)
+        for (box_ind = 0; box_ind < smNumOfPowerUpBoxes; ++box_ind) {
+            int[] box = smBoxes[box_ind];
+            if (box[1] != 0) {
+                updatePowerUpBox(box, a_deltaTime);
+            }
+            box[16] = -1;
+        }//end box update for loop
+		
+		//If no tile was hit in the first pass, check the balls against the tiles once more
+		if (smPlayfieldType == 1 && !hitTileThisFrame)
+		{
+			for (int i = 0; i < 3; ++i)
+			{
+				if (smBalls[i][1] != 0 && smBalls[i][1] != 17 && collides(smBalls[i], null, a_deltaTime, true))
+				{
+					handleBallTile(i);
+				}
+			}
+		}
+		
+		//if not paused, continue
+        if (smMinigameState != 9 && smMinigameState != 7)
+		{
+
+			//Powerup Cycling
+			int power_ind;
+			//Check for collisions with paddles
+			for (power_ind = 0; power_ind < NUMBER_OF_POWERUP_TYPES; ++power_ind)
+			{
+				if (checkPowerUpCollisions(power_ind, 0, a_deltaTime))//Cycle powerup
+				{
+					handlePowerUpCollision(power_ind, 0);
+				}
+			}
+			
+			//Update all powerups
+			for (power_ind = 0; power_ind < NUMBER_OF_POWERUP_TYPES; ++power_ind)
+			{
+				updatePowerUps(power_ind, 0, a_deltaTime);
+			}
+			
+			//Update powerup activation lists
+			for (power_ind = 0; power_ind < 4; ++power_ind)
+			{
+				if(smPowerupsForActivation[power_ind] >= 0)
+				{
+					smPowerupsActivationTimer[power_ind] += a_deltaTime;
+				}
+				else
+				{
+					smPowerupsActivationTimer[power_ind] -= a_deltaTime;
+					smPowerupsActivationTimer[power_ind] = Math.Max(0, smPowerupsActivationTimer[power_ind]);
+				}
+			}
+
+            int first = smLayersMetadata[smSOI][7];
+            int number = smLayersMetadata[smSOI][1];
+            for (int i = first; i < first + number; ++i)
+			{
+                Tile tile = smTileVector[i];
+                if (tile.isTileSimplexAlive() && tile.TileSimplexState == 2)
+				{
+                    handleTileRemoval(5, i, 5, false);
+                }
+            }
+        }
+		
+        //update game timer
+        if (sm_currentGameMode != 2)
+		{
+			if(smBalls[ActiveBall][1] != 18)
+			{smTimeBonusRatingTimer += a_deltaTime;}
+            if (smTimeBonusRatingIdleTimer <= Tuner.RATING_POINTS_IDLE_TIME_FOR_STOPPING_TIME_BONUS[sm_difficulty - 1] && smTimeBonusRatingTimer >= Tuner.RATING_POINTS_TIME_LIMIT_FOR_TIME_BONUS[sm_difficulty - 1] + Tuner.RATING_POINTS_TIME_FREQUENCY_IN_TIME_BONUS[sm_difficulty - 1])
+			{
+				smTimeBonusRatingIdleTimer += a_deltaTime;
+                PlayerRating = smPlayerRating + Tuner.RATING_POINTS_EARNED_IN_FREQUENCY[sm_difficulty - 1];
+				smTimeBonusRatingTimer = Tuner.RATING_POINTS_TIME_LIMIT_FOR_TIME_BONUS[sm_difficulty - 1];
+			}
+			else
+			{
+				smTimeBonusRatingIdleTimer = 0;
+			}
+		}
+        smTime = Math.Max(0,Math.Min(999, smTime + smTimeDelta));
+        smTimeDelta = 0;
+		//every 250 ms
+        if (sm250msTick && smBalls[0][1] != 18)
+		{
+            smTime = Math.Max(0, smTime - 1);
+			if (sm_currentGameMode == 3 && smTime == 0)
+			{
+				addEvent(EVENT_DESTRUCTION_PADDLE, 0, 0);
+				smMinigameState = 9;
+				smStateDuration = 1000;
+				smStateTime = 0;
+			}
+        }//end sm250msTick if
+
+        if (sm_currentGameMode == 2 && smPlayfieldType == 1)
+		{
+			if (!smClassicBossLevelStarted)
+			{
+				smClassicBossLevelStarted = true;
+				smBossTimer = BOSS_LEVEL_TRANSITION_TIME;
+				VisualEngine.setupInfoForBoss(Boss.smBossType);
+				VisualEngine.smShakeTimer = 2000;
+			}
+		}
+		
+		//The playfield has finished scrolling
+		if( smStateDuration != 0 && smStateTime == smStateDuration && smPlayfieldScrollingState != 0)
+		{
+			//The level is done scrolling at this point
+			smPlayfieldScrollingState = 0;
+			
+			if(smPlayfieldType == 1)
+			{
+				smBossTimer = BOSS_LEVEL_TRANSITION_TIME;
+				VisualEngine.setupInfoForBoss(Boss.smBossType);
+				VisualEngine.smShakeTimer = 2000;
+				sm_bossLevelsPlayed ++;
+			}
+			else if(smPlayfieldType == 3)
+			{
+				VisualEngine.setupInfoForBoss(7);
+                sm_bonusLevelsPlayed ++;
+			}
+			
+            Achievements.checkAndAddAchievement(2);
+			
+            Achievements.checkAndAddAchievement(7);
+		}
+	}//end method handleStatePlay
+
+    public static int getPowerupByPriority(int priority)
+	{
+        int ind_powerup = 0;
+        for (ind_powerup = 0; ind_powerup < smPowerupPriority.Length; ind_powerup++) {
+            if (smPowerupPriority[ind_powerup] == priority) {
+                return ind_powerup;
+            }
+        }
+        return int.MaxValue;
+    }//end method getPowerupByPriority
+
+    public static Boolean powerupGetsStored(int powerup)
+	{
+        switch (powerup)
+		{
+            case 4:
+            case 5:
+            case 6:
+            case 11:
+            case 12:
+            case 13:
+                return true;
+            case 7:
+            case 8:
+            case 9:
             case 10:
-                resetUnstoppable();
-                break;
-            case 15:
-            case 16:
-                smNxMultiplier = 1;
-                smNxTime = 0;
-                break;
-            case 20:
-                smReverseTime = 0;
-                break;
-            case 23:
-                smJumpTimer = 0;
-                break;
-            case 26:
-                resetBigBall();
-                break;
-            }
-        }
-        return result;
-    }
-    public static void spawnMultiball() {
-        int i;
-        int activeBall = 0;
-        i = 0;
-        for (; i < 3; i++) {
-            if (smBalls[i][1] != 0) {
-                activeBall = i;
-                break;
-            }
-        }
-        int spawned = 0;
-        i = 0;
-        for (; i < 3; i++) {
-            if (i != activeBall && smBalls[i][1] == 0) {
-                smBalls[i][4] = smPaddle[0][4] + smPaddle[0][14] / 2;
-                smBalls[i][5] = smPaddle[0][5] - 330;
-                if (smBalls[i][4] - BALL_RADIUS < 0) {
-                    smBalls[i][4] = 196;
-                } else if (smBalls[i][4] + BALL_RADIUS >= 7200) {
-                    smBalls[i][4] = 7004;
-                }
-                int angle = -64 + spawned * 128;
-                int dirX = getSin(angle) << 4 >> 8;
-                int dirY = -getCos(angle) << 4 >> 8;
-                smBalls[i][1] = 16;
-                smBalls[i][6] = dirX * smBallSpeed * smBallSpeedScaleFactor >> 11;
-                smBalls[i][7] = dirY * smBallSpeed * smBallSpeedScaleFactor >> 11;
-                smHasGrenade[i] = false;
-                spawned++;
-            }
-        }
-    }
-    public static bool activatePowerUps(int a_powerUp, int a_powerUpIndex) {
-        bool result = true;
-        switch (a_powerUp) {
-        case 4:
-            if (isPowerupCollected(4) && smLasers[a_powerUpIndex][0] == 0) {
-                removePowerupFromStore(4);
-                resetLaser();
-                smLaserPowerUpTime = 3000;
-                smLasers[a_powerUpIndex][0] = 1;
-                VisualEngine.flashScreen(1200);
-                VisualEngine.smShakeTimer = 1500;
-            }
-            break;
-        case 23:
-            if (isPowerupCollected(OBJ_JUMP) && smJumpTimer <= 0) {
-                removePowerupFromStore(OBJ_JUMP);
-                smJumpTimer = 1000;
-                playSoundFx(ResourceIDs_Fields.RID_SND_JUMP);
-            }
-            break;
-        case 5:
-            if (isPowerupCollected(5) && smMines[a_powerUpIndex][0] == 0) {
-                removePowerupFromStore(5);
-                smMines[a_powerUpIndex][0] = 1;
-                smMines[a_powerUpIndex][5] = 0;
-                smMines[a_powerUpIndex][1] = smPaddle[0][4] + smPaddle[0][14] / 2;
-                smMines[a_powerUpIndex][3] = smPaddle[0][5] - 540;
-                smMines[a_powerUpIndex][2] = smMines[a_powerUpIndex][1];
-                smMines[a_powerUpIndex][4] = 0;
-                smMines[a_powerUpIndex][6] = 0;
-                result = false;
-            }
-            break;
-        case 11:
-            if (isPowerupCollected(11) && smRockets[a_powerUpIndex][0] == 0) {
-                removePowerupFromStore(11);
-                smRockets[a_powerUpIndex][0] = 1;
-                smRockets[a_powerUpIndex][6] = 1;
-                smRockets[a_powerUpIndex][1] = smPaddle[0][4] + smPaddle[0][14] / 2;
-                smRockets[a_powerUpIndex][2] = smPaddle[0][5] - 540;
-                smRockets[a_powerUpIndex][3] = smRockets[a_powerUpIndex][2];
-                smRockets[a_powerUpIndex][4] = -2700;
-                smRockets[a_powerUpIndex][5] = 3000;
-                smRockets[a_powerUpIndex][7] = 0;
-                result = false;
-            }
-            break;
-        case 12:
-            if (isPowerupCollected(12) && smGrenadeState == 0) {
-                removePowerupFromStore(12);
-                smGrenadeState = 1;
-                smGrenadeTimer = 2000;
-            }
-            break;
-        case 6:
-            if (isPowerupCollected(6)) {
-                removePowerupFromStore(6);
-                if (smNukeState == 0) {
-                    smNukeState = 1;
-                    smNukeTimer = NUKE_PULSATING_TIME;
-                    smNukePulsatingTime = 0;
-                    sm_timesNuked++;
-                    Achievements.checkAndAddAchievement(6);
-                    playSoundFx(ResourceIDs_Fields.RID_SND_NUKE);
-                }
-            }
-            break;
-        case 13:
-            if (isPowerupCollected(13) && smGunPowerUpTimer == 0) {
-                resetGuns();
-                smGunActive = true;
-                removePowerupFromStore(13);
-            }
-            break;
-        }
-        return result;
-    }
-    private static bool updateLaserStatusAfterCollision(int a_index, int[] a_col) {
-        bool released = false;
-        int tileRef = getReferenceFromCollisionId(a_col[7]);
-        if (tileRef == smLasers[a_index][7]) {
-            if (smLasers[a_index][6] == 0) {
-                smLasers[a_index][5] = 0;
-                smLasers[a_index][7] = -1;
-                released = true;
-            }
-        } else {
-            smLasers[a_index][4] = 1;
-            smLasers[a_index][5] = 1;
-            smLasers[a_index][7] = tileRef;
-        }
-        return released;
-    }
-    private static void notifySmartBomb(int a_colElement, int a_tileReference) {
-        if (smSmartBombState == 1) {
-            int tileType = a_tileReference == -1 ? 0 : smTileVector[a_tileReference].TileSimplexType;
-            if (tileType == 1 || tileType == 6) {
-                return;
-            }
-            if (tileType != 2 && a_colElement > 4) {
-                smSmartBombTileRef = a_tileReference;
-                smSmartBombState = 2;
-            }
-        }
-    }
-    public static bool checkPowerUpCollisions(int a_powerUpType, int a_powerUpIndex, int dt) {
-        bool hit = false;
-        float pulse;
-        int halfWidth, firstTile, tileCount, hitTile, hitY, i;
-        Tile tile;
-        int left, top, right, bottom, rayX, fromX, toX, stepSize, direction, posX, column, row, cellId, cellType;
-        bool rocketActive;
-        int rocketState;
-        bool rocketHit;
-        int startY, endY, stepY, posY, rocketX, localY, rocketCellId, rocketCellType, bullet, bulletX, bulletY, prevX, prevY, firstGunTile, gunTileCount, tileIndex;
-        Tile gunTile;
-        int tileLeft, tileTop, tileRight, tileBottom;
-        switch (a_powerUpType) {
-        case 4:
-            if (smLasers[a_powerUpIndex][0] == 1) {
-                smLasers[a_powerUpIndex][1] = smPaddle[0][4] + (smPaddle[0][14] >> 1);
-                smLasers[a_powerUpIndex][2] = smPaddle[0][5];
-                if (smPlayfieldState == 1) {
-                    smLasers[a_powerUpIndex][3] = 1;
-                } else {
-                    smLasers[a_powerUpIndex][3] = smPaddle[1][5];
-                }
-                pulse = 1f + (getSin(VisualEngine.sm_effectTimer >> 2) * JUMPING_LAND_TIME >> 12) / 300f;
-                smLaserWidth = pulse * 360f;
-                halfWidth = (int)(smLaserWidth / 2f);
-                firstTile = smLayersMetadata[smSOI][7];
-                tileCount = smLayersMetadata[smSOI][1];
-                hitTile = -1;
-                hitY = 0;
-                for (i = firstTile; i < firstTile + tileCount; i++) {
-                    tile = smTileVector[i];
-                    if (tile.isTileSimplexAlive()) {
-                        left = tile.TileSimplexXPos;
-                        top = tile.TileSimplexYPos;
-                        right = left + tile.TileSimplexWidth;
-                        bottom = top + tile.TileSimplexHeight;
-                        rayX = smLasers[a_powerUpIndex][1] - halfWidth;
-                        do {
-                            if (intersectsVertical(left, bottom, right, bottom, rayX, smLasers[a_powerUpIndex][3], smLasers[a_powerUpIndex][2]) && bottom > hitY) {
-                                hitY = bottom;
-                                hitTile = i;
-                            }
-                            rayX += 288;
-                        } while (rayX < smLasers[a_powerUpIndex][1] + halfWidth);
-                    }
-                }
-                if (hitTile != -1) {
-                    hit = true;
-                    smPhysicsColPoints[0][7] = collisionId(hitTile, 5);
-                    smPhysicsColPoints[0][2] = hitY;
-                }
-                if (hit) {
-                    smLasers[a_powerUpIndex][3] = smPhysicsColPoints[0][2];
-                    smLasers[a_powerUpIndex][5] = 1;
-                } else {
-                    smLasers[a_powerUpIndex][5] = 0;
-                }
-            }
-            break;
-        case 5:
-            if (smMines[a_powerUpIndex][0] == 1 && smMines[a_powerUpIndex][5] != 1) {
-                fromX = smMines[a_powerUpIndex][1];
-                toX = smMines[a_powerUpIndex][2];
-                stepSize = 360;
-                direction = toX > fromX ? 1 : -1;
-                posX = fromX;
-                do {
-                    column = posX / 360;
-                    row = (smMines[a_powerUpIndex][3] - smLayersMetadata[smSOI][4]) / 540;
-                    cellId = getTileFromCollisionMap(0, column, row);
-                    cellType = getTypeFromCollisionId(cellId);
-                    if (cellType > 2) {
-                        smMines[a_powerUpIndex][0] = 0;
-                        smMines[a_powerUpIndex][5] = 1;
-                        smMines[a_powerUpIndex][6] = cellType < 5 ? -1 : getReferenceFromCollisionId(cellId);
-                        hit = true;
-                        break;
-                    }
-                    posX += direction * stepSize;
-                    posX = direction == 1 ? System.Math.Min(posX, toX) : System.Math.Max(posX, toX);
-                } while (posX != toX);
-                if (hit) {
-                    smMines[a_powerUpIndex][2] = posX;
-                }
-            }
-            break;
-        case 11:
-            rocketActive = smRockets[0][0] == 1;
-            rocketState = smRockets[0][6];
-            if (!rocketActive && isPowerupCollected(11)) {
-                rocketHit = false;
-                smRockets[a_powerUpIndex][1] = smPaddle[0][4] + smPaddle[0][14] / 2;
-                smRockets[a_powerUpIndex][2] = smPaddle[0][5] - 1;
-                smRockets[a_powerUpIndex][3] = smLayersMetadata[smSOI][4] + 540 + smPaddle[0][15] + 1;
-                rocketHit = collides(smPhysicsColPoints[0], smRockets[a_powerUpIndex][1], smRockets[a_powerUpIndex][2], smRockets[a_powerUpIndex][1], smRockets[a_powerUpIndex][3], false);
-                if (rocketHit) {
-                    smRockets[a_powerUpIndex][3] = smPhysicsColPoints[0][2];
-                }
-            }
-            if (rocketState == 1) {
-                startY = smRockets[a_powerUpIndex][2];
-                endY = smRockets[a_powerUpIndex][3];
-                stepY = -540;
-                posY = startY + 540;
-                do {
-                    rocketX = smRockets[a_powerUpIndex][1];
-                    localY = posY - smLayersMetadata[smSOI][4];
-                    rocketCellId = getTileFromCollisionMapXY(rocketX, localY);
-                    rocketCellType = getTypeFromCollisionId(rocketCellId);
-                    if (rocketCellType != 0 && rocketCellType > 2) {
-                        smRockets[a_powerUpIndex][6] = 3;
-                        smRockets[a_powerUpIndex][0] = 0;
-                        smRockets[a_powerUpIndex][7] = rocketCellType < 5 ? -1 : getReferenceFromCollisionId(rocketCellId);
-                        hit = true;
-                        break;
-                    }
-                    posY += stepY;
-                    posY = System.Math.Max(posY, endY);
-                } while (posY != endY);
-                if (hit) {
-                    smRockets[a_powerUpIndex][3] = posY;
-                }
-            }
-            break;
-        case 12:
-            if (smGrenadeState == 2) {
-                smGrenadeState = 0;
-                hit = true;
-            }
-            break;
-        case 7:
-            if (smSmartBombState == 2) {
-                smSmartBombState = 0;
-                hit = true;
-            }
-            break;
-        case 13:
-            for (bullet = 0; bullet < smGunBullets.Length; bullet++) {
-                if (smGunBullets[bullet][3] == 1) {
-                    bulletX = smGunBullets[bullet][0];
-                    bulletY = smGunBullets[bullet][1];
-                    prevX = smGunBullets[bullet][0] - getBulletVX(bullet) * dt;
-                    prevY = smGunBullets[bullet][1] - getBulletVY(bullet) * dt;
-                    if (bulletX <= 0 || bulletX >= 7200 || bulletY <= 0) {
-                        smGunBullets[bullet][3] = 2;
-                    } else {
-                        firstGunTile = smLayersMetadata[smSOI][7];
-                        for (gunTileCount = smLayersMetadata[smSOI][1], tileIndex = firstGunTile; tileIndex < firstGunTile + gunTileCount; tileIndex++) {
-                            gunTile = smTileVector[tileIndex];
-                            if (gunTile.isTileSimplexAlive()) {
-                                tileLeft = gunTile.TileSimplexXPos;
-                                tileTop = gunTile.TileSimplexYPos;
-                                tileRight = tileLeft + gunTile.TileSimplexWidth;
-                                tileBottom = tileTop + gunTile.TileSimplexHeight;
-                                if (intersectsVertical(bulletX, bulletY, prevX, prevY, tileLeft, tileTop, tileBottom) || intersectsVertical(bulletX, bulletY, prevX, prevY, tileRight, tileTop, tileBottom) || intersectsHorizontal(bulletX, bulletY, prevX, prevY, tileLeft, tileRight, tileBottom)) {
-                                    smGunBullets[bullet][3] = 2;
-                                    if (smTileVector[tileIndex].TileSimplexType != 2) {
-                                        handleTileRemoval(5, tileIndex, 6, false);
-                                    }
-                                }
-                            }
-                        }
-                    }
-                }
-            }
-            break;
-        }
-        return hit;
-    }
-    public static void updatePowerUps(int a_powerUp, int a_powerUpIndex, int a_deltaTime) {
-        switch (a_powerUp) {
-        default:
-            return;
-        case 4:
-            updateLaser(a_powerUpIndex, a_deltaTime);
-            return;
-        case 5:
-            updateMine(a_powerUpIndex, a_deltaTime);
-            return;
-        case 23:
-            updateJump(a_deltaTime);
-            return;
-        case 26:
-            updateBigBall(a_deltaTime);
-            return;
-        case 11:
-            updateRocket(a_powerUpIndex, a_deltaTime);
-            return;
-        case 12:
-            updateGrenade(a_deltaTime);
-            return;
-        case 6:
-            updateNuke(a_deltaTime);
-            return;
-        case 7:
-            updateSmartBomb(a_powerUpIndex, a_deltaTime);
-            return;
-        case 10:
-            updateUnstoppable(a_deltaTime);
-            return;
-        case 14:
-            updateMix(a_deltaTime);
-            return;
-        case 15:
-        case 16:
-            updateNx(a_deltaTime);
-            return;
-        case 17:
-            updateBigPaddle();
-            return;
-        case 18:
-            updateSmallPaddle();
-            return;
-        case 20:
-            updateMirror(a_deltaTime);
-            return;
-        case 24:
-            updateVisionTwist(a_deltaTime);
-            return;
-        case 25:
-            updateNearVision(a_deltaTime);
-            return;
-        case 13:
-            updateGuns(a_deltaTime);
-            return;
-        }
-    }
-    public static int sqrtApproximate(int dx, int dy) {
-        dy = System.Math.Abs(dy);
-        dx = System.Math.Abs(dx);
-        return System.Math.Max(dx, dy) + (System.Math.Min(dx, dy) * 53 >> 7);
-    }
-    private static void updateLaser(int a_powerUpIndex, int a_deltaTime) {
-        if (smLasers[a_powerUpIndex][0] == 1) {
-            int state = smLasers[a_powerUpIndex][5];
-            Tile tile;
-            int tileType, holdTime;
-            if (state == 1) {
-                if (smLasers[a_powerUpIndex][4] == 1) {
-                    tile = smTileVector[smLasers[a_powerUpIndex][7]];
-                    tileType = tile.TileSimplexType;
-                    if (tileType == 2) {
-                        holdTime = 2000;
-                    } else {
-                        holdTime = 250;
-                    }
-                    smLasers[a_powerUpIndex][6] = holdTime;
-                } else {
-                    smLasers[a_powerUpIndex][6] = System.Math.Max(0, smLasers[a_powerUpIndex][6] - a_deltaTime);
-                }
-                smLasers[a_powerUpIndex][4] = 0;
-            }
-            int spread = 3 * (int)VisualEngine.getWorldXIn3D((int)smLaserWidth) / 2;
-            int particleX = (int)VisualEngine.getWorldXIn3D(smLasers[a_powerUpIndex][1]) + Random % (2 * spread) - spread;
-            int particleY = 0;
-            int particleZ = (int)VisualEngine.getWorldZIn3D(smLasers[a_powerUpIndex][3]) + Random % JUMPING_LAND_TIME;
-            smLaserParticleTimer -= a_deltaTime;
-            if (smLaserParticleTimer <= 0) {
-                smLaserParticleTimer += EVENT_STATE_CHANGE_MINIGAME;
-                VisualEngine.startParticleEffect(13, particleX, particleY, particleZ, 1, 1);
-            }
-            if (smLaserSoundTimer <= 0) {
-                smLaserSoundTimer = LASER_SOUND_DURATION;
-                playSoundFx(ResourceIDs_Fields.RID_SND_LASERPEWPEW);
-            } else {
-                smLaserSoundTimer -= a_deltaTime;
-            }
-            if (a_powerUpIndex == 0) {
-                smLaserPowerUpTime -= a_deltaTime;
-            }
-        }
-        if (smLaserPowerUpTime <= 0) {
-            smLasers[a_powerUpIndex][0] = 0;
-        }
-    }
-    private static void updateMine(int a_powerUpIndex, int a_deltaTime) {
-        bool active = smMines[a_powerUpIndex][0] == 1;
-        int state = smMines[a_powerUpIndex][5];
-        if (active && state == 0) {
-            smMines[a_powerUpIndex][1] = smMines[a_powerUpIndex][2];
-            smMines[a_powerUpIndex][2] += smMines[a_powerUpIndex][4] * a_deltaTime >> 10;
-            smMines[a_powerUpIndex][3] += -2700 * a_deltaTime >> 10;
-            int offset = (smMines[a_powerUpIndex][1] - (smPaddle[0][4] + smPaddle[0][14] / 2)) / 360;
-            smMines[a_powerUpIndex][4] += (offset > 0 ? -1 : 1) * (MINE_K * offset * offset * a_deltaTime >> 10);
-        }
-    }
-    private static void updateRocket(int a_powerUpIndex, int a_deltaTime) {
-        if (smRockets[a_powerUpIndex][0] == 1) {
-            int state = smRockets[a_powerUpIndex][6];
-            if (state == 1) {
-                smRockets[a_powerUpIndex][2] = smRockets[a_powerUpIndex][3];
-                smRockets[a_powerUpIndex][3] += smRockets[a_powerUpIndex][4] * a_deltaTime >> 10;
-                smRockets[a_powerUpIndex][4] += POWER_UP_ROCKET_ACCELERATION_OFFSET * a_deltaTime >> 10;
-                smRockets[a_powerUpIndex][5] -= a_deltaTime;
-                if (smRockets[a_powerUpIndex][5] < 0) {
-                    smRockets[a_powerUpIndex][6] = 3;
-                    smRockets[a_powerUpIndex][0] = 0;
-                }
-                int particleX = (int)VisualEngine.getWorldXIn3D(smRockets[a_powerUpIndex][1]);
-                int particleY = 0;
-                int particleZ = (int)VisualEngine.getWorldZIn3D(smRockets[a_powerUpIndex][2]);
-                particleZ += 160;
-                smRocketParticleTimer -= a_deltaTime;
-                if (smRocketParticleTimer <= 0) {
-                    smRocketParticleTimer += EVENT_STATE_CHANGE_MINIGAME;
-                    VisualEngine.startParticleEffect(8, particleX, particleY, particleZ, 1, 1);
-                }
-            }
-        }
-    }
-    private static void updateJump(int a_deltaTime) {
-        smJumpTimer = System.Math.Max(0, smJumpTimer - a_deltaTime);
-    }
-    private static void updateBigBall(int a_deltaTime) {
-        smBigBallTimer = System.Math.Max(0, smBigBallTimer - a_deltaTime);
-    }
-    private static void updateGrenade(int a_deltaTime) {
-        int state = smGrenadeState;
-        int ball;
-        bool hasGrenade;
-        hasGrenade = false;
-        for (ball = 0; ball < 3; ball++) {
-            if (smBalls[ball][1] != 0 && smHasGrenade[ball]) {
-                hasGrenade = true;
-                break;
-            }
-        }
-        if (!hasGrenade) {
-            removePowerupFromStore(12);
-        }
-        if (isPowerupCollected(12) && smGrenadeState == 0) {
-            for (ball = 0; ball < 3; ball++) {
-                if (smBalls[ball][1] != 0 && smHasGrenade[ball]) {
-                    smGrenadePos[ball][0] = smBalls[ball][4];
-                    smGrenadePos[ball][1] = smBalls[ball][5];
-                }
-            }
-            return;
-        }
-        if (state == 1) {
-            smGrenadeTimer -= a_deltaTime;
-            if (smGrenadeTimer < 0) {
-                smGrenadeState = 2;
-            }
-        }
-    }
-    private static void updateNuke(int a_deltaTime) {
-        if (smNukeState == 1 && smPlayfieldScrollingState == 0) {
-            smNukeTimer -= a_deltaTime;
-            smNukePulsatingTime = NUKE_PULSATING_TIME - smNukeTimer;
-            if (smNukeTimer < 0) {
-                resetNuke();
-                VisualEngine.smShakeTimer = 1500;
-                VisualEngine.flashScreen(500);
-                smStateTime = 0;
-            }
-        }
-        if (smNukePulsatingTime > 0) {
-            VisualEngine.smShakeTimer = 500;
-            VisualEngine.flashScreen(500);
-            int tileCount = smLayersMetadata[smSOI][1];
-            int firstTile = smLayersMetadata[smSOI][7];
-            int i;
-            for (i = firstTile; i < firstTile + tileCount; i++) {
-                if (smTileVector[i].isTileSimplexAlive() && smTileVector[i].TileSimplexType != 2) {
-                    Tile tile = smTileVector[i];
-                    int ball = ActiveBall;
-                    int distX = (smBalls[ball][4] - tile.TileSimplexXPos) / 360;
-                    int distY = (smBalls[ball][5] - tile.TileSimplexYPos) / 540;
-                    int distance = sqrtApproximate(distX, distY);
-                    float wave = distance * GUN_FIRING_PERIOD - smNukePulsatingTime + 20;
-                    if (wave < 0f) {
-                        handleTileRemoval(5, i, 3, true);
-                    }
-                }
-            }
-        }
-    }
-    private static void updateSmartBomb(int a_powerUpIndex, int a_deltaTime) {
-    }
-    private static void updateUnstoppable(int a_deltaTime) {
-        smUnstoppableTime = System.Math.Max(0, smUnstoppableTime - a_deltaTime);
-    }
-    private static void updateSoundTimers(int a_deltaTime) {
-        if (smUnstoppableTime > 0) {
-            if (smUnstoppableSoundTimer <= 0) {
-                smUnstoppableSoundTimer = 1000;
-                playSoundFx(ResourceIDs_Fields.RID_SND_UNSTOPPABLE);
-            } else {
-                smUnstoppableSoundTimer -= a_deltaTime;
-            }
-        }
-        if (smBigBallTimer > 0) {
-            if (smBigBallSoundTimer <= 0) {
-                smBigBallSoundTimer = BIG_BALL_SOUND_DURATION;
-                playSoundFx(ResourceIDs_Fields.RID_SND_BIGBALL);
-                return;
-            }
-            smBigBallSoundTimer -= a_deltaTime;
-        }
-    }
-    private static void updateMix(int a_deltaTime) {
-        smMixStep = !(smMixTime / 300 == (smMixTime - a_deltaTime) / 300);
-        smMixTime = System.Math.Max(0, smMixTime - a_deltaTime);
-        if (smMixTime == 0) {
-            smMixStep = false;
-        }
-    }
-    private static void updateNx(int a_deltaTime) {
-        smNxTime = System.Math.Max(0, smNxTime - a_deltaTime);
-        if (smNxTime == 0) {
-            smNxMultiplier = 1;
-        }
-    }
-    private static void updateMirror(int a_deltaTime) {
-        smReverseTime = System.Math.Max(0, smReverseTime - a_deltaTime);
-    }
-    private static void updateBigPaddle() {
-    }
-    private static void updateSmallPaddle() {
-    }
-    private static void updateVisionTwist(int a_deltaTime) {
-        smVisionTwistTimer = System.Math.Max(0, smVisionTwistTimer - a_deltaTime);
-    }
-    private static void updateNearVision(int a_deltaTime) {
-        smNearVisionTimer = System.Math.Max(0, smNearVisionTimer - a_deltaTime);
-        smNearVisionZoom += (smNearVisionTimer > 0 ? 1f : -1f) * a_deltaTime / 1000f;
-        smNearVisionZoom = System.Math.Min(System.Math.Max(0f, smNearVisionZoom), 1f);
-    }
-    private static void updateGuns(int dt) {
-        bool anyFlying = false;
-        int i;
-        for (i = 0; i < smGunBullets.Length; i++) {
-            if (smGunBullets[i][3] == 1) {
-                smGunBullets[i][0] += getBulletVX(i) * dt;
-                smGunBullets[i][1] += getBulletVY(i) * dt;
-                anyFlying = true;
-            }
-        }
-        smGunPowerUpTimer = System.Math.Max(0, System.Math.Min(GUN_CANNON_APPEAR_END, smGunPowerUpTimer + (smGunActive ? dt : -dt)));
-        if (!anyFlying && smCurrentBullet == 35 && smGunActive) {
-            smGunActive = false;
-            return;
-        }
-        if (smGunPowerUpTimer < GUN_CANNON_APPEAR_END) {
-            return;
-        }
-        if (!smGunsSoundPlayed) {
-            playSoundFx(ResourceIDs_Fields.RID_SND_GUNS);
-            smGunsSoundPlayed = true;
-        }
-        for (i = 0; i < smGunCannonTimer.Length; i++) {
-            smGunCannonTimer[i] += dt;
-            smGunTriggerTimer[i] += dt;
-            if (smGunTriggerTimer[i] >= GUN_FIRING_PERIOD) {
-                smGunTriggerTimer[i] -= GUN_FIRING_PERIOD;
-                fireBullet(i);
-            }
-        }
-    }
-    private static int getBulletVX(int bullet) {
-        return 10 * getCos(smGunBullets[bullet][2]) >> 12;
-    }
-    private static int getBulletVY(int bullet) {
-        return -10 * getSin(smGunBullets[bullet][2]) >> 12;
-    }
-    private static void fireBullet(int cannon) {
-        if (smCurrentBullet >= 35) {
-            return;
-        }
-        smGunBullets[smCurrentBullet][3] = 1;
-        int x = smPaddle[0][4] + (cannon == 1 ? smPaddle[0][14] : 0);
-        int y = smPaddle[0][5];
-        smGunBullets[smCurrentBullet][0] = x;
-        smGunBullets[smCurrentBullet][1] = y;
-        int angle = getCannonAngle(cannon);
-        smGunBullets[smCurrentBullet][2] = angle;
-        smCurrentBullet++;
-    }
-    public static int getCannonAngle(int cannon) {
-        int baseAngle = cannon == 0 ? 128 : 64;
-        int sweep = 64;
-        return baseAngle + (sweep * System.Math.Abs(getSin(smGunCannonTimer[cannon] / 2)) >> 12);
-    }
-}
+                return false;
+        }//end powerup switch
+        return powerup == OBJ_JUMP;
+    }//end method powerupGetsStored
+}//end class GameEngine
