@@ -1,6 +1,6 @@
 #!/usr/bin/python3
 # Writes every data file and placeholder of this Content folder (the original art, sound and data are missing).
-# Run: /usr/bin/python3 001_pritaLix/Content/make_content.py   (Debian python3-pil, fonts-dejavu-core)
+# Run: /usr/bin/python3 pritaLix/Content/make_content.py   (Debian python3-pil, fonts-dejavu-core)
 # Formats: the readers in Toolkit.cs, iWrapper.cs, ImageFont.cs, FlowProcessor.cs, CYLENIXMesh.cs,
 # MeshAnimation.cs, GameEngine.loadLevel and VelronoUtilities.loadAnimation. Integers are big-endian except in
 # meshes and Che animations.
