@@ -24,7 +24,7 @@ public partial class GameEngine {
                 return;
             }
         }
-        int growth, step, shrink, ballIndex;
+        int growth, shrink, ballIndex;
         switch (a_powerUp) {
         default:
             return;
@@ -74,7 +74,6 @@ public partial class GameEngine {
             smBigPaddleCnt++;
             smPaddleSizeChangeTime = 10000;
             growth = (PADDLE_WIDTH + smBigPaddleCnt * PADDLE_WIDTH * 20 / JUMPING_LAND_TIME - smPaddle[0][14]) / 2;
-            step = 330;
             smPaddle[0][4] -= growth;
             smPaddle[0][14] = PADDLE_WIDTH + smBigPaddleCnt * PADDLE_WIDTH * 20 / JUMPING_LAND_TIME;
             smPaddle[1][4] -= growth;
