@@ -6,7 +6,7 @@ using Xunit;
 namespace pritaLix.Tests
 {
     /// <summary>
-    /// The game flow (issue 7): the real FlowProcessor, Game and GameEngine driven from the program's start
+    /// The game flow: the real FlowProcessor, Game and GameEngine driven from the program's start
     /// by taps, keys and frames.
     /// </summary>
     [Collection("program")]

@@ -6,7 +6,7 @@ using Xunit;
 namespace pritaLix.Tests
 {
     /// <summary>
-    /// The menus (issue 8), driven from the program's start by taps and keys: main menu buttons at
+    /// The menus, driven from the program's start by taps and keys: main menu buttons at
     /// x 140-340, y 70 + 48 i; Play screen modes at y 50, 146, 242; setting/info/language rows at
     /// y 40 + 46 i (x 90-390); dialog buttons (110-235 | 245-370, 185-225); Back/Exit at (5-125, 275-315).
     /// </summary>
