@@ -1,5 +1,5 @@
-global using SmartDeviceProject1;
-namespace SmartDeviceProject1
+global using pritaLix;
+namespace pritaLix
 {
     public struct ResourceIDs_Fields
     {
