@@ -160,7 +160,7 @@ namespace evdelix.javax.microedition.lcdui
                 int p = rgb[i];
                 if (!processAlpha)
                     p |= unchecked((int)0xFF000000);
-                data[i] = (p & unchecked((int)0xFF00FF00)) | ((p >> 16) & 0xFF) | ((p & 0xFF) << 16);
+                data[i] = swapRedAndBlue(p);
             }
             this.m_texture.SetData<int>(data);
         }
@@ -185,13 +185,7 @@ namespace evdelix.javax.microedition.lcdui
         {
             this.source = source;
 
-            int w = source.getWidth();
-            int h = source.getHeight();
-            var txr = new Texture2D(Core.m_graphicsDevice, w, h, false, SurfaceFormat.Color);
-            Color[] data = new Color[w * h];
-            source.m_texture.GetData<Color>(data);
-            txr.SetData<Color>(data);
-            this.m_texture = Graphics.makeNewRenderFromTexture(txr);
+            this.m_texture = Graphics.makeNewRenderFromTexture(source.m_texture);
 
             this.m_isMutable = false; // Images created with this constructor are immutable
         }
@@ -239,6 +233,14 @@ namespace evdelix.javax.microedition.lcdui
             return m_isMutable;
         }
 
+        /// <summary>
+        /// Java's 0xAARRGGBB to the texture's byte order (R, G, B, A: 0xAABBGGRR as an int), and back
+        /// </summary>
+        private static int swapRedAndBlue(int p)
+        {
+            return (p & unchecked((int)0xFF00FF00)) | ((p >> 16) & 0xFF) | ((p & 0xFF) << 16);
+        }
+
         public void getRGB(int[] rgbData, int offset, int scanlength, int x, int y, int width, int height)
         {
             Rectangle primo = new Rectangle(x, y, width, height);
@@ -258,8 +260,7 @@ namespace evdelix.javax.microedition.lcdui
                 m_texture.GetData<int>(0, primo, rgbData, startByte, width);
                 for (int i = startByte; i < startByte + width; i++)
                 {
-                    int p = rgbData[i];
-                    rgbData[i] = (p & unchecked((int)0xFF00FF00)) | ((p >> 16) & 0xFF) | ((p & 0xFF) << 16);
+                    rgbData[i] = swapRedAndBlue(rgbData[i]);
                 }
                 primo.Y = primo.Y + 1;
                 startByte += scanlength;
