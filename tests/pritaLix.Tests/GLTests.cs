@@ -51,6 +51,10 @@ namespace pritaLix.Tests
                 scene.init(4);
                 scene.Camera.setPerspectiveProjection(90, 1.5f, 1, 100);
                 scene.Camera.setCameraLookAt(-1, 0, 0, 0, 0, -1, 0, 1, 0);
+                // every point is projected, not the first alone
+                float[] points = { 3, 2, -10, 1, 3, 2, -10, 1 };
+                scene.projectPoints2D(points, 2);
+                Assert.Equal(new[] { points[0], points[1] }, new[] { points[4], points[5] });
                 CYLENIXMesh square = new CYLENIXMesh();
                 float[] corners = { -1, -1, 0, 1, -1, 0, 1, 1, 0, -1, -1, 0, 1, 1, 0, -1, 1, 0 };
                 square.createFromArrays(corners, null, null, 6);
@@ -63,7 +67,11 @@ namespace pritaLix.Tests
                 CYLENIXMesh bigSquare = new CYLENIXMesh();
                 bigSquare.createFromArrays(bigCorners, null, null, 54);
 
+                // a node taken away again leaves the graph whole, and its slot is the next one handed out
+                CYLENIXSceneNode removed = scene.addNode();
+                Assert.True(scene.removeNode(removed));
                 CYLENIXSceneNode far = scene.addNode();
+                Assert.Same(removed, far);
                 far.attachMesh(square);
                 far.ColorEnabled = true;
                 far.Color = unchecked((int)0xFFFF0000);

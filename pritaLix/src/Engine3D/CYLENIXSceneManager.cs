@@ -57,8 +57,23 @@ namespace Engine3D
             {
                 if ((object)this.mNodes[i] == (object)node)
                 {
-                    this.mNodes[i] = null;
-                    return true;
+                    for (int j = this.mUsedListStart, previous = -1; j != -1; previous = j, j = this.mNodes[j].Next)
+                    {
+                        if (j == i)
+                        {
+                            if (previous == -1)
+                            {
+                                this.mUsedListStart = node.Next;
+                            }
+                            else
+                            {
+                                this.mNodes[previous].Next = node.Next;
+                            }
+                            node.Next = this.mFreeListStart;
+                            this.mFreeListStart = i;
+                            return true;
+                        }
+                    }
                 }
             }
             return false;
@@ -169,29 +184,32 @@ namespace Engine3D
 
         public virtual void projectPoints2D(float[] a_pnts, int numberOfPoints)
         {
-            float[] cameraTransform = this.Camera.CameraTransform;
             this.sm_m3gTransformTmp.transform(a_pnts, 4 * numberOfPoints);
-            float num = a_pnts[0];
-            float num2 = a_pnts[1];
-            float num3 = a_pnts[2];
-            float num4 = a_pnts[3];
-            a_pnts[0] = cameraTransform[0] * num + cameraTransform[4] * num2 + cameraTransform[8] * num3 + cameraTransform[12] * num4;
-            a_pnts[1] = cameraTransform[1] * num + cameraTransform[5] * num2 + cameraTransform[9] * num3 + cameraTransform[13] * num4;
-            a_pnts[2] = cameraTransform[2] * num + cameraTransform[6] * num2 + cameraTransform[10] * num3 + cameraTransform[14] * num4;
-            a_pnts[3] = cameraTransform[3] * num + cameraTransform[7] * num2 + cameraTransform[11] * num3 + cameraTransform[15] * num4;
-            cameraTransform = this.Camera.ProjectionTransform;
-            num = a_pnts[0];
-            num2 = a_pnts[1];
-            num3 = a_pnts[2];
-            num4 = a_pnts[3];
-            a_pnts[0] = cameraTransform[0] * num + cameraTransform[4] * num2 + cameraTransform[8] * num3 + cameraTransform[12] * num4;
-            a_pnts[1] = cameraTransform[1] * num + cameraTransform[5] * num2 + cameraTransform[9] * num3 + cameraTransform[13] * num4;
-            a_pnts[2] = cameraTransform[2] * num + cameraTransform[6] * num2 + cameraTransform[10] * num3 + cameraTransform[14] * num4;
-            a_pnts[3] = cameraTransform[3] * num + cameraTransform[7] * num2 + cameraTransform[11] * num3 + cameraTransform[15] * num4;
-            float num5 = 480f;
-            float num6 = 320f;
-            a_pnts[0] = 0.5f * num5 * a_pnts[0] / a_pnts[2] + num5 * 0.5f;
-            a_pnts[1] = -0.5f * num6 * a_pnts[1] / a_pnts[2] + num6 * 0.5f;
+            for (int p = 0; p < 4 * numberOfPoints; p += 4)
+            {
+                float[] cameraTransform = this.Camera.CameraTransform;
+                float num = a_pnts[p];
+                float num2 = a_pnts[p + 1];
+                float num3 = a_pnts[p + 2];
+                float num4 = a_pnts[p + 3];
+                a_pnts[p] = cameraTransform[0] * num + cameraTransform[4] * num2 + cameraTransform[8] * num3 + cameraTransform[12] * num4;
+                a_pnts[p + 1] = cameraTransform[1] * num + cameraTransform[5] * num2 + cameraTransform[9] * num3 + cameraTransform[13] * num4;
+                a_pnts[p + 2] = cameraTransform[2] * num + cameraTransform[6] * num2 + cameraTransform[10] * num3 + cameraTransform[14] * num4;
+                a_pnts[p + 3] = cameraTransform[3] * num + cameraTransform[7] * num2 + cameraTransform[11] * num3 + cameraTransform[15] * num4;
+                cameraTransform = this.Camera.ProjectionTransform;
+                num = a_pnts[p];
+                num2 = a_pnts[p + 1];
+                num3 = a_pnts[p + 2];
+                num4 = a_pnts[p + 3];
+                a_pnts[p] = cameraTransform[0] * num + cameraTransform[4] * num2 + cameraTransform[8] * num3 + cameraTransform[12] * num4;
+                a_pnts[p + 1] = cameraTransform[1] * num + cameraTransform[5] * num2 + cameraTransform[9] * num3 + cameraTransform[13] * num4;
+                a_pnts[p + 2] = cameraTransform[2] * num + cameraTransform[6] * num2 + cameraTransform[10] * num3 + cameraTransform[14] * num4;
+                a_pnts[p + 3] = cameraTransform[3] * num + cameraTransform[7] * num2 + cameraTransform[11] * num3 + cameraTransform[15] * num4;
+                float num5 = 480f;
+                float num6 = 320f;
+                a_pnts[p] = 0.5f * num5 * a_pnts[p] / a_pnts[p + 2] + num5 * 0.5f;
+                a_pnts[p + 1] = -0.5f * num6 * a_pnts[p + 1] / a_pnts[p + 2] + num6 * 0.5f;
+            }
         }
     }
 }
