@@ -49,15 +49,31 @@ namespace pritaLix.Tests
             RecordStore store = RecordStore.openRecordStore("libtest", true);
             Assert.Equal(1, store.addRecord(new sbyte[] { 1, -2, 3 }, 0, 3));
             Assert.Equal(2, store.addRecord(new sbyte[] { 9 }, 0, 1));
+            sbyte[] big = new sbyte[40000];
+            big[39999] = 7;
+            Assert.Equal(3, store.addRecord(big, 0, big.Length));
             store.closeRecordStore();
 
             store = RecordStore.openRecordStore("libtest", false);
             Assert.Equal(new sbyte[] { 1, -2, 3 }, store.getRecord(1));
             Assert.Equal(new sbyte[] { 9 }, store.getRecord(2));
+            Assert.Equal(big, store.getRecord(3));
+            // a comparator orders the enumeration: here the longest record first
+            RecordEnumeration records = store.enumerateRecords(null, new LongestFirst(), false);
+            Assert.Equal(new[] { 3, 1, 2 }, new[] { records.nextRecordId(), records.nextRecordId(), records.nextRecordId() });
+            records.destroy();
             store.closeRecordStore();
 
             RecordStore.deleteRecordStore("libtest");
             Assert.Throws<RecordStoreException>(() => RecordStore.openRecordStore("libtest", false));
+        }
+
+        private class LongestFirst : RecordComparator
+        {
+            public int compare(sbyte[] rec1, sbyte[] rec2)
+            {
+                return rec2.Length.CompareTo(rec1.Length);
+            }
         }
     }
 }

@@ -220,7 +220,7 @@ namespace evdelix.javax.microedition.rms
 			    }
 
 			    // Read the recordsize
-			    short recSize = loadStream.readShort();
+			    int recSize = loadStream.readShort() & 0xFFFF;
 
 			    // Read the record
 			    sbyte[] record = new sbyte[recSize];

@@ -83,6 +83,11 @@ namespace evdelix.javax.microedition.rms
             }
 
             recIDS = store.getRecordIDS(filter);
+
+            if (comparator != null)
+            {
+                recIDS.Sort((id1, id2) => comparator.compare(store.getRecord(id1), store.getRecord(id2)));
+            }
         }
 
         public virtual int previousRecordId()
