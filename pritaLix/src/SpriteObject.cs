@@ -468,7 +468,7 @@ public class SpriteObject
 	                float r_modY = (modY - y) / h;
 	                float r_modY2 = (modY + iWrapper.getImageHeight(imageIndex) - y) / h;
 	                iWrapper.drawImageOnRect((int) imageIndex, transform, (float) r_modX, (float) r_modY, (float) r_modX2, 
-                            (float) r_modY2, 250);
+                            (float) r_modY2, alpha);
 	            }
 	            else
 	            {

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using evdelix;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace pritaLix.Tests
@@ -368,6 +371,35 @@ namespace pritaLix.Tests
             Assert.Equal(-1, GameEngine.smPowerupsForActivation[0]);
             Assert.Equal(1, GameEngine.smLasers[0][0]);
             Assert.True(GameEngine.smLaserPowerUpTime > 0);
+
+            // a box's sprite drawn at half alpha over white lets half the white through (in the game's 3D view, which
+            // modulates); its image slot is loaded again, as texture ids outlive the test's restarts of the program
+            GraphicsDevice device = fixture.Program.GraphicsDevice;
+            RenderTarget2D target = new RenderTarget2D(device, 480, 320);
+            device.SetRenderTarget(target);
+            Engine3D.CYLENIXSceneManager.enter2DMode();
+            OpenGL.glDisable(OpenGL.GL_CULL_FACE);
+            OpenGL.glTexEnvi(OpenGL.GL_TEXTURE_ENV, OpenGL.GL_TEXTURE_ENV_MODE, OpenGL.GL_MODULATE);
+            OpenGL.glColor4f(1, 1, 1, 1);
+            OpenGL.glClear(0x4000);
+            iWrapper.freePackedImage(1);
+            iWrapper.loadPackedImage(1);
+            foreach (int x in new[] { 0, 200 })
+            {
+                Engine3D.CYLENIXTransform transform = new Engine3D.CYLENIXTransform();
+                transform.postTranslate(x, 100, 0);
+                transform.postRotate(0.25f, 1, 0, 0);
+                transform.postScale(100, 1, 100);
+                VisualEngine.getSpriteForPowerup(GameEngine.OBJ_TYPE_POWER_UP_LASER).drawSpriteOnRectangle(null, transform, -13, -6, 26, 14,
+                    x == 0 ? VisualEngine.SCALE_BASE : VisualEngine.SCALE_BASE / 2);
+            }
+            device.SetRenderTarget(null);
+            Color[] pixels = new Color[480 * 320];
+            target.GetData(pixels);
+            Color full = pixels[270 * 480 + 50], half = pixels[270 * 480 + 250];
+            Assert.Equal(new Color(60, 110, 180), full);
+            Assert.InRange(half.R, 155, 159);
+            Assert.InRange(half.B, 215, 219);
         }
 
         [Fact]
